@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class EggsScript : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        // The key uses the instance ID, which Unity does not keep stable between sessions, so the
+        // saved flag may not match later.
+        if (PlayerPrefs.GetInt("eggs" + gameObject.GetInstanceID().ToString()) == 1)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    private void OnTriggerEnter2D(Collider2D col)
+    {
+
+    }
+}
