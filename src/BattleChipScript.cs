@@ -39,7 +39,7 @@ public class BattleChipScript : MonoBehaviour {
 			Debug.Log("usou chip");
 			BattleChipManager.script.usedChip = this.gameObject;
 
-			if (tipo == tipoBattleChip.extraAttackChip) {
+			if (tipo == tipoBattleChip.extraAttack) {
 				MainPetControler.script.petAtivo.GetComponent<BattleScript>().callExtraAttack();
 			}
 			if (tipo == tipoBattleChip.powerChip) {
@@ -58,7 +58,7 @@ public class BattleChipScript : MonoBehaviour {
 				// Heals a fifth of max HP, with integer division: 99 max heals 19. A pet in bad
 				// mood gets 50 more.
 				PlayerStats.script.vidaAtual += PlayerStats.script.vidaMax/5;
-				if (MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().moodAtual == mood.Bad) {
+				if (MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().moodAtual == moods.sad) {
 					MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().vidaAtual += 50;
 				}
 				MainPetControler.script.healPref.SetActive(true);

@@ -10,7 +10,7 @@ public enum stages { training, rookie, champion, ultimate, mega };
 public enum horaDoDia { manha, tarde, noite, madrugada };
 public enum comidas { meat, chicken, leaf, mush, potion, eggs, vazio };
 public enum moods { happy, normal, sad, angry};
-public enum MissionType { evolve, eatMeat, eatChicken, eatMush, eatLeaf, battle, getDataEgg };
+public enum MissionType { evolve, eatMeat, eatChicken, eatMush, eatLeaf, battle, getDataEgg, eatAny };
 public enum natures { dragon, baby, aero, aquatic, machine, dark, florest, fight};
 public enum crest { coragem, amizade, esperanca, sabedoria, luz, sinceridade, lealdade, amor};
 public enum eggLine { redEgg, blueEgg, GreenEgg, purpleEgg, yellowEgg, numemonLine };

@@ -197,12 +197,12 @@ public bool estaLutando;
     public int calculaBattleEffectiveness(int danoPrimario){
 
         // Only the single matching battle mode doubles damage; the dragonSlayer mode targets the
-        // virus type.
+        // dragon type.
         if(PlayerPrefs.GetString("battleMode")=="leafSlayer" && tipo==natures.florest){return danoPrimario*2;}
         if(PlayerPrefs.GetString("battleMode")=="machineSlayer" && tipo==natures.machine){return danoPrimario*2;}
         if(PlayerPrefs.GetString("battleMode")=="darkSlayer" && tipo==natures.dark){return danoPrimario*2;}
         if(PlayerPrefs.GetString("battleMode")=="aquaticSlayer" && tipo==natures.aquatic){return danoPrimario*2;}
-        if(PlayerPrefs.GetString("battleMode")=="dragonSlayer" && tipo==natures.virus){return danoPrimario*2;}
+        if(PlayerPrefs.GetString("battleMode")=="dragonSlayer" && tipo==natures.dragon){return danoPrimario*2;}
         if(PlayerPrefs.GetString("battleMode")=="fightSlayer" && tipo==natures.fight){return danoPrimario*2;}
         if(PlayerPrefs.GetString("battleMode")=="aeroSlayer" && tipo==natures.aero){return danoPrimario*2;}
        
@@ -315,7 +315,7 @@ public bool estaLutando;
             PlayerPrefs.SetInt("aquaticKills",PlayerPrefs.GetInt("aquaticKills")+1);
         }
 
-        if(tipo==natures.virus){
+        if(tipo==natures.dragon){
             PlayerPrefs.SetInt("dragonKills",PlayerPrefs.GetInt("dragonKills")+1);
         }
 

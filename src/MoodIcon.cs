@@ -13,8 +13,6 @@ public class MoodIcon : MonoBehaviour {
     {
     }
 
-    public enum moods { happy,normal,sad,angry}
-
     /// <summary>
     /// The ranges are 90 and up for happy, 60 to 89 for normal, 25 to 59 for sad, and anything
     /// lower, including negatives, for angry.
