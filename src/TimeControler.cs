@@ -47,7 +47,8 @@ public class TimeControler : MonoBehaviour
     void Start()
     {
 		horaAtual = PlayerPrefs.GetFloat("horaAtual");
-		diaAtual = PlayerPrefs.GetInt("diaAtual");		
+		// A new game starts on day 1, as a new life does after morreu.
+		diaAtual = PlayerPrefs.GetInt("diaAtual", 1);		
 		rectPonteiro.rotation = Quaternion.Euler (new Vector3 (0f, 180f, horaAtual));	
 		diaAtualText.text = "day " + diaAtual.ToString();
 		StartCoroutine (contaTempo());
