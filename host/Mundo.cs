@@ -17,7 +17,7 @@ public static class Mundo
         Com<EventSystem>("EventSystem", null);
         var camera = Com<Camera>("Main Camera", null);
         camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(100, 0, -10);
+        camera.transform.position = new Vector3(100, -2, -10);
         var seguir = camera.gameObject.AddComponent<CameraMoviment>();
         seguir.smoothX = seguir.smoothY = 0.1f;
         Objeto("cameraFx", camera.gameObject);
@@ -131,6 +131,10 @@ public static class Mundo
         PlayerStats blueRookie = pet.Cria("blueRookie", eggLine.blueEgg, natures.aquatic, stages.rookie, comidas.chicken, comidas.leaf);
         PlayerStats redChampion = pet.Cria("redChampion", eggLine.redEgg, natures.dragon, stages.champion, comidas.meat, comidas.chicken);
         controle.cocoPref = Objeto("coco", managers, false);
+        var coco = controle.cocoPref.AddComponent<CocoPref>();
+        coco.cocoParado = Objeto("idle", controle.cocoPref);
+        coco.cocoLimpando = Objeto("cleaning", controle.cocoPref, false);
+        Caixa(controle.cocoPref, 1, 1, true);
         controle.getItemAnim = Objeto("getItemAnim", hud, false);
         var itemAnim = controle.getItemAnim.AddComponent<GetItemAnimScript>();
         itemAnim.spriteItem = Com<SpriteRenderer>("item", controle.getItemAnim).gameObject;
@@ -157,17 +161,32 @@ public static class Mundo
         // The codex: the egg-line panels of evolution entries, and how much of it is filled.
         var hudManager = Com<HudCanvasManager>("HudCanvasManager", hud);
         hudManager.statsScreen = Objeto("statsScreen", hud, false);
-        GameObject codex = Objeto("codex", hud, false);
-        hudManager.redEggLine = Objeto("redEggLine", codex);
-        hudManager.blueEggLine = Objeto("blueEggLine", codex);
-        Entrada(hudManager.redEggLine, redBaby, null, true, "");
-        Entrada(hudManager.redEggLine, redRookie, redBaby, false, "").levelEvo = 5;
-        Entrada(hudManager.redEggLine, redChampion, redRookie, false, "").levelEvo = 15;
-        Entrada(hudManager.blueEggLine, blueBaby, null, true, "blueEgg");
-        Entrada(hudManager.blueEggLine, blueRookie, blueBaby, false, "").levelEvo = 5;
-        var completo = Com<EvoCompletitionBar>("evoCompletition", codex);
+        hudManager.setAllTrainingPoints = Com<Toggle>("allPoints", hudManager.statsScreen);
+        Com<StatsUpButton>("statsUp", hudManager.statsScreen).button = Objeto("button", hudManager.statsScreen);
+        foreach (bool gosta in new[] { true, false })
+        {
+            var comida = Com<FoodDisplay>(gosta ? "likes" : "hates", hudManager.statsScreen);
+            comida.gameObject.AddComponent<Image>();
+            comida.isLikeDisplay = gosta;
+        }
+        Com<StatsScreenButton>("statsButton", hud);
+        var pocao = Com<PotionManager>("potions", hud);
+        pocao.quantidade = Texto("quantity", pocao.gameObject);
+        Com<PedraFilosofal>("philosopherStone", hud);
+        Com<EnergyShield>("energyShield", hud);
+        // Each line panel holds its entries in a "content" child: an evolution closes the panel.
+        GameObject codex = Objeto("codex", hud);
+        hudManager.redEggLine = Objeto("redEggLine", codex, false);
+        hudManager.blueEggLine = Objeto("blueEggLine", codex, false);
+        GameObject red = Objeto("content", hudManager.redEggLine), blue = Objeto("content", hudManager.blueEggLine);
+        Entrada(red, redBaby, null, true, "");
+        Entrada(red, redRookie, redBaby, false, "").levelEvo = 5;
+        Entrada(red, redChampion, redRookie, false, "").levelEvo = 15;
+        Entrada(blue, blueBaby, null, true, "blueEgg");
+        Entrada(blue, blueRookie, blueBaby, false, "").levelEvo = 5;
+        var completo = Com<EvoCompletitionBar>("evoCompletition", hudManager.redEggLine);
         completo.gameObject.AddComponent<Slider>();
-        completo.evoParent = hudManager.redEggLine.transform;
+        completo.evoParent = red.transform;
 
         // Feeding, potty, petting, cleaning and walking, from the main menu.
         var menuComida = Com<ShowButtonsFeedMenu>("feedMenu", painelMenu);

@@ -27,7 +27,7 @@ public static class Program
                 Console.WriteLine(Hud());
             }
         }
-        PlayerPrefs.Save();
+        Engine.Quit();
         Console.WriteLine(Engine.exceptions.Count + " script exception(s)");
         return Engine.exceptions.Count == 0 ? 0 : 1;
     }

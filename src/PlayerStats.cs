@@ -148,8 +148,8 @@ public class PlayerStats : MonoBehaviour
             vidaAtual = PlayerPrefs.GetInt( "vidaAtual" );
         else
         {
-            vidaAtual = 100;
             vidaMax = 100;
+            vidaAtual = 100;
         }
 
         expAtual = 0;
@@ -349,9 +349,6 @@ public class PlayerStats : MonoBehaviour
         if ( PlayerPrefs.GetInt( "playerSavedStats" ) >= 1 )
         {
             level = PlayerPrefs.GetInt("level");
-            // Assigned before vidaMax is recomputed, so the clamp uses whatever vidaMax held
-            // before this load.
-            vidaAtual = PlayerPrefs.GetInt("vidaAtual");
             expAtual = PlayerPrefs.GetInt("expAtual");
             expMax = PlayerPrefs.GetInt("expMax");
             skillPoints = PlayerPrefs.GetInt( "skillPoints" );
@@ -366,6 +363,8 @@ public class PlayerStats : MonoBehaviour
             luck = PlayerPrefs.GetInt( "luckPoints" );
             defense = PlayerPrefs.GetInt( "defensePoints" );
             vidaMax = 100 + ( ( defense - 1 ) * 25 );
+            // Assigned after vidaMax is recomputed, so the clamp uses the loaded maximum.
+            vidaAtual = PlayerPrefs.GetInt("vidaAtual");
             hpBar.maxValue = vidaMax;
             stamina = 30 + ( speed * 5 );
 

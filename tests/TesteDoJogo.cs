@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,5 +31,53 @@ public abstract class TesteDoJogo : IDisposable
         var go = new GameObject(name);
         go.transform.SetParent(parent.transform, false);
         return go.AddComponent<T>();
+    }
+}
+
+/// <summary>
+/// Tests through the world scene as the host builds it: a new save whose first egg was tapped, the
+/// pet standing in the city.
+/// </summary>
+public abstract class TesteDoMundo : TesteDoJogo
+{
+    protected static PlayerStats Pet { get { return PlayerStats.script; } }
+
+    protected static void Inicia()
+    {
+        Program.Inicia();
+    }
+
+    /// <summary>An object under the persistent root, by name.</summary>
+    protected static GameObject Acha(string nome)
+    {
+        return Acha(MainScript.script.transform, nome).gameObject;
+    }
+
+    static Transform Acha(Transform t, string nome)
+    {
+        if (t.name == nome) return t;
+        foreach (Transform filho in t)
+            if (Acha(filho, nome) is Transform achado) return achado;
+        return null;
+    }
+
+    /// <summary>The screen point over a world position, for the main camera.</summary>
+    protected static PointerEventData Toque(Vector3 mundo)
+    {
+        var camera = Camera.main;
+        float metadeAltura = camera.orthographicSize, metadeLargura = metadeAltura * Screen.width / Screen.height;
+        Vector3 c = camera.transform.position;
+        return new PointerEventData(EventSystem.current)
+        {
+            position = new Vector2(((mundo.x - c.x) / (2 * metadeLargura) + 0.5f) * Screen.width, ((mundo.y - c.y) / (2 * metadeAltura) + 0.5f) * Screen.height)
+        };
+    }
+
+    /// <summary>Presses a button, drags it and releases it over a world position.</summary>
+    protected static void Arrasta<T>(T botao, Vector3 mundo) where T : IPointerDownHandler, IDragHandler, IPointerUpHandler
+    {
+        botao.OnPointerDown(Toque(mundo));
+        botao.OnDrag(Toque(mundo));
+        botao.OnPointerUp(Toque(mundo));
     }
 }
