@@ -109,6 +109,7 @@ public static class Mundo
         SectorScript cidade = Setor(setores, "City", 1, nomeSetor, nomeMundo);
         Setor(setores, "Market", 2, nomeSetor, nomeMundo);
         sectorManager.battleSector = Setor(setores, "Battle", 3, nomeSetor, nomeMundo);
+        sectorManager.battleSector.musicSector = musica.somBattle;
         GameObject telaWarp = Objeto("warpDecideScreen", hud, false);
         telaWarp.AddComponent<WarpDecideScreen>().imageSectorsParent = Objeto("sectorImages", telaWarp);
         GameObject telaAtivar = Objeto("activateTeleporterScreen", hud, false);
@@ -117,6 +118,8 @@ public static class Mundo
         Teleportador(campo, cidade, -3, telaWarp, telaAtivar);
         Inimigo(campo.gameObject, "dragonEnemy", natures.dragon, 6);
         Inimigo(campo.gameObject, "aquaticEnemy", natures.aquatic, -6);
+        GameObject bloco = Com<DestroyBlockScript>("block", campo.gameObject).gameObject.Em(0, -8);
+        Caixa(bloco, 1, 1, false);
 
         // The pets: two egg lines, the blue one locked behind its egg, and the numemon pet.
         GameObject pinico = Objeto("pinicoPref", managers, false);
@@ -229,10 +232,10 @@ public static class Mundo
         Com<TamerStatsControler>("tamerStats", hud, false);
         GameObject penDrive = Objeto("penDrive", hud, false);
         penDrive.AddComponent<PenDriveManager>().slots = new[] { Com<PenDriveSlot>("slot0", penDrive).gameObject };
-        var quiz = Com<QuizBlockControler>("QuizBlockControler", hud);
-        var bloco = Com<QuizBlockScript>("quizBlock", campo.gameObject).gameObject.Em(0, 6);
-        bloco.tag = "QuizBlock";
-        Caixa(bloco, 1, 1, false);
+        Com<QuizBlockControler>("QuizBlockControler", hud);
+        GameObject quiz = Com<QuizBlockScript>("quizBlock", campo.gameObject).gameObject.Em(0, 6);
+        quiz.tag = "QuizBlock";
+        Caixa(quiz, 1, 1, false);
 
         BatalhaHud(hud, cameraBatalha, pet, battleMenu);
         Preenche(main);
@@ -272,9 +275,9 @@ public static class Mundo
             var andar = pet.AddComponent<PlayerMoviment>();
             andar.velocidade = 1;
             andar.playerTransform = pet.transform;
+            var sprite = Com<SpriteRenderer>("sprite", pet);
             Objeto("HUD", Objeto("CanvasUI", pet));
             Objeto("CanvasMiniBar", pet);
-            var sprite = Com<SpriteRenderer>("sprite", pet);
             var anim = sprite.gameObject.AddComponent<SpriteAnimScript>();
             anim.sprites = Quadros(nome, 2);
             anim.velocidade = 0.2f;
@@ -399,6 +402,9 @@ public static class Mundo
         GameObject batalha = Objeto("battleHud", hud);
         var cartas = Com<BattleChipManager>("BattleChipManager", batalha);
         cartas.battleCamera = cameraBatalha;
+        cartas.chargeBarRate = 25;
+        cartas.aliadoIconTipo = Com<Image>("allyType", batalha).gameObject;
+        cartas.enemyIconTipo = Com<Image>("enemyType", batalha).gameObject;
         cartas.battleHud = battleMenu;
         cartas.timerBar = Barra("chargeBar", batalha, 500);
         cartas.parentChargeBar = cartas.timerBar.gameObject;
@@ -417,13 +423,16 @@ public static class Mundo
         Objeto("Image", modo.gameObject, false);
         var esquiva = Com<DogdeManager>("DogdeManager", batalha);
         esquiva.staminaSlider = Barra("staminaBar", batalha, 100);
-        esquiva.dodgeButton = Objeto("dodgeButton", batalha, false);
+        esquiva.dodgeButton = Com<DodgeButton>("dodgeButton", batalha, false).gameObject;
+        Com<StopAim>("stopAim", batalha);
         Com<BattleItemDisplay>("itemDisplay", batalha);
     }
 
     static GameObject Carta(GameObject pai, tipoBattleChip tipo, custoChip custo, int preco)
     {
-        var carta = Com<BattleChipScript>(tipo + "Card", pai, false);
+        var carta = new GameObject(tipo + "Card", typeof(RectTransform)).AddComponent<BattleChipScript>();
+        carta.transform.SetParent(pai.transform, false);
+        carta.gameObject.SetActive(false);
         carta.tipo = tipo;
         carta.tipoCusto = custo;
         carta.price = preco;

@@ -32,13 +32,14 @@ public static class Program
         return Engine.exceptions.Count == 0 ? 0 : 1;
     }
 
-    /// <summary>Loads the world; on a new save the egg screen is open, and the first egg is tapped.</summary>
+    /// <summary>Loads the world; on a new save the egg screen is open, and two seconds later the
+    /// first egg is tapped, as a player's first tap would.</summary>
     public static void Inicia()
     {
         Cena.Registra();
         SceneManager.LoadScene("world");
         Engine.Step();
-        Engine.Step();
+        Engine.Run(2);
         if (MainPetControler.script.eggs.activeSelf)
             MainPetControler.script.eggs.GetComponentInChildren<EvoButton>().evolve();
     }

@@ -253,7 +253,7 @@ public class BattleChipManager : MonoBehaviour {
 	IEnumerator desligaBlock(){
 		script.blockIcon.SetActive (true);
 		yield return new WaitForSeconds (20f);
-		// The block icon is not hidden here when blocking ends.
+		script.blockIcon.SetActive (false);
 		MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().blocking = false;
 	}
 }

@@ -259,15 +259,14 @@ public bool estaLutando;
 
 
 
-        // expTotal is replaced further down with exp*3, so the level-gap bonus computed here never
-        // reaches the reward; a happy mood then doubles it.
+        // The level-gap bonus is added before the total is tripled; a happy mood then doubles it.
         int expTotal=exp;
 
         if(level>PlayerStats.script.level){
             expTotal+=(level-PlayerStats.script.level)*100;
         }
 
-        expTotal=Mathf.RoundToInt(exp*3);
+        expTotal=Mathf.RoundToInt(expTotal*3);
 
         if(PlayerStats.script.moodAtual==moods.happy){expTotal*=2;}
 

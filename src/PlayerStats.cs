@@ -442,7 +442,7 @@ public class PlayerStats : MonoBehaviour
 
         if ( chanceEvade < evade )
         {
-            return false;
+            return true;
         }
         else
         {

@@ -8,10 +8,10 @@ public class PetCareTests : TesteDoMundo
     public void ODiaMudaAs360Horas()
     {
         PlayerPrefs.SetInt("diaAtual", 4);
-        PlayerPrefs.SetFloat("horaAtualSaved", 358);
+        PlayerPrefs.SetFloat("horaAtualSaved", 355);
         Inicia();
         Pet.vidaAtual = 40;
-        Engine.Run(0.7f);
+        Engine.Run(0.9f);
         Assert.Equal(359f, PlayerPrefs.GetFloat("horaAtualSaved"));
         Assert.Equal(Quaternion.Euler(0, 180, 359).z, TimeControler.script.ponteiro.transform.rotation.z, 4);
 
@@ -34,12 +34,12 @@ public class PetCareTests : TesteDoMundo
     [Fact]
     public void ONovoDiaComunsOMissaoEmCursoANoiteEORelogio()
     {
-        PlayerPrefs.SetFloat("horaAtualSaved", 359);
+        PlayerPrefs.SetFloat("horaAtualSaved", 356);
         PlayerPrefs.SetInt("longestLife", 7);
         Inicia();
         PlayerPrefs.SetInt("playingMission", 1);
         PlayerPrefs.SetInt("startDayMission", 1);
-        Engine.Run(0.7f);
+        Engine.Run(0.9f);
         Assert.Equal("day 2", TimeControler.script.diaAtualText.text);
         Assert.Equal("Enemies are stronger!", TimeControler.script.eventoDiaText.text);
         Assert.Equal(1, PlayerPrefs.GetInt("startDayMission"));
