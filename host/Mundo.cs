@@ -118,6 +118,13 @@ public static class Mundo
         Teleportador(campo, cidade, -3, telaWarp, telaAtivar);
         Inimigo(campo.gameObject, "dragonEnemy", natures.dragon, 6);
         Inimigo(campo.gameObject, "aquaticEnemy", natures.aquatic, -6);
+        Coleta(campo.gameObject, "blueEgg", "EggUnlocker", 3);
+        Coleta(campo.gameObject, "crestLuzAmizade", "crestUnlocker", -3);
+        Com<EggInCity>("blueEgg", cidade.gameObject);
+        var barreira = Com<CrestBlocker>("luzCrest", campo.gameObject);
+        barreira.barrier = Com<SpriteRenderer>("barrier", barreira.gameObject).gameObject.Em(0, 10);
+        barreira.barrier.GetComponent<SpriteRenderer>().color = Color.black;
+        Caixa(barreira.barrier, 4, 1, false);
         GameObject bloco = Com<DestroyBlockScript>("block", campo.gameObject).gameObject.Em(0, -8);
         Caixa(bloco, 1, 1, false);
 
@@ -187,6 +194,15 @@ public static class Mundo
         Entrada(red, redChampion, redRookie, false, "").levelEvo = 15;
         Entrada(blue, blueBaby, null, true, "blueEgg");
         Entrada(blue, blueRookie, blueBaby, false, "").levelEvo = 5;
+        Com<ConfirmReversion>("confirmReversion", codex);
+        GameObject evoAnim = Objeto("evoAnimation", hud, false);
+        var evoSprite = Com<SpriteRenderer>("sprite", evoAnim).gameObject.AddComponent<SpriteAnimScript>();
+        evoSprite.sprites = Quadros("evolution", 2);
+        evoAnim.AddComponent<EvoAnimation>().flash = Objeto("flash", evoAnim, false);
+        evoAnim.GetComponent<EvoAnimation>().flash.AddComponent<DestroiComTempo>().tempo = 0.2f;
+        var crestCoragem = Com<coragemCrest>("coragemCrestImage", hud);
+        crestCoragem.gameObject.AddComponent<Image>().color = Color.black;
+        crestCoragem.nomeCrest = "coragemCrest";
         var completo = Com<EvoCompletitionBar>("evoCompletition", hudManager.redEggLine);
         completo.gameObject.AddComponent<Slider>();
         completo.evoParent = red.transform;
@@ -335,6 +351,13 @@ public static class Mundo
         teleporter.teleporterGlobe = Objeto("globe", teleporter.gameObject, false);
         teleporter.priceToActivate = 100;
         Caixa(teleporter.gameObject, 1, 1, true);
+    }
+
+    static void Coleta(GameObject setor, string nome, string tag, float x)
+    {
+        GameObject coleta = Objeto(nome, setor).Em(x, -2);
+        coleta.tag = tag;
+        Caixa(coleta, 1, 1, true);
     }
 
     static void Inimigo(GameObject setor, string nome, natures tipo, float x)

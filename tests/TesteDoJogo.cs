@@ -47,13 +47,22 @@ public abstract class TesteDoMundo : TesteDoJogo
         Program.Inicia();
     }
 
+    /// <summary>Loads the world and lets it run 2 s, without tapping anything.</summary>
+    protected static void CarregaMundo()
+    {
+        Cena.Registra();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("world");
+        Engine.Step();
+        Engine.Run(2);
+    }
+
     /// <summary>An object under the persistent root, by name.</summary>
     protected static GameObject Acha(string nome)
     {
         return Acha(MainScript.script.transform, nome).gameObject;
     }
 
-    static Transform Acha(Transform t, string nome)
+    protected static Transform Acha(Transform t, string nome)
     {
         if (t.name == nome) return t;
         foreach (Transform filho in t)
