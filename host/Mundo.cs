@@ -59,6 +59,7 @@ public static class Mundo
 
         // Managers.
         var tempo = Com<TimeControler>("TimeControler", managers);
+        tempo.diaAtual = 1;
         GameObject relogio = Objeto("clock", tempo.gameObject);
         tempo.ponteiro = new GameObject("hand", typeof(RectTransform));
         tempo.ponteiro.transform.SetParent(relogio.transform, false);
@@ -242,12 +243,24 @@ public static class Mundo
         var presente = Com<TanemonGift>("gift", hud);
         presente.quantidadeRecebida = 3;
         GameObject conquistas = Objeto("achievements", hud, false);
-        foreach (var nome in new[] { "10days", "50days", "100days", "500days", "level50", "level150", "level300", "dragonKills" })
-            Com<Achievment>(nome, conquistas).buttonAchiev = Objeto("button", conquistas).AddComponent<Button>();
-        foreach (Transform c in conquistas.transform) c.gameObject.AddComponent<Image>();
+        foreach (var nome in new[] { "10days", "50days", "100days", "500days", "level50", "level150", "level300", "dragonKillsAchiev", "florestKillsAchiev" })
+        {
+            var conquista = Com<Achievment>(nome, conquistas);
+            conquista.buttonAchiev = Com<Button>("button", conquista.gameObject);
+            conquista.buttonAchiev.gameObject.AddComponent<Image>();
+        }
         Com<TamerStatsControler>("tamerStats", hud, false);
         GameObject penDrive = Objeto("penDrive", hud, false);
-        penDrive.AddComponent<PenDriveManager>().slots = new[] { Com<PenDriveSlot>("slot0", penDrive).gameObject };
+        var slot0 = Com<PenDriveSlot>("slot0", penDrive);
+        var slot1 = Com<PenDriveSlot>("slot1", penDrive);
+        slot1.slotNum = 1;
+        penDrive.AddComponent<PenDriveManager>().slots = new[] { slot0.gameObject, slot1.gameObject };
+        foreach (var premio in new[] { prizeType.levelUp, prizeType.timeWarp })
+            Com<videoAdScript>(premio + "Ad", hud).prize = premio;
+        GameObject maca = Objeto("goldenApple", cidade.gameObject).Em(4, -2);
+        maca.tag = "goldenApple";
+        maca.AddComponent<videoAdScript>().prize = prizeType.levelUp;
+        Caixa(maca, 1, 1, true);
         Com<QuizBlockControler>("QuizBlockControler", hud);
         GameObject quiz = Com<QuizBlockScript>("quizBlock", campo.gameObject).gameObject.Em(0, 6);
         quiz.tag = "QuizBlock";

@@ -114,8 +114,8 @@ public class Achievment : MonoBehaviour {
 		}
 
 		if (this.gameObject.name == "aeroKillsAchiev") {
-			// Kill counters are read from PlayerPrefs under keys that differ from the badge name,
-			// e.g. badge "florestKillsAchiev" reads "forestKills".
+			// Kill counters are read from the keys MonsterStats counts, e.g. badge
+			// "florestKillsAchiev" reads "florestKills".
 			if (PlayerPrefs.GetInt("aeroKills") >= 100) {
 				PlayerPrefs.SetInt (this.gameObject.name, 1);
 			}
@@ -140,7 +140,7 @@ public class Achievment : MonoBehaviour {
 		}
 
 		if (this.gameObject.name == "florestKillsAchiev") {
-			if (PlayerPrefs.GetInt("forestKills") >= 100) {
+			if (PlayerPrefs.GetInt("florestKills") >= 100) {
 				PlayerPrefs.SetInt (this.gameObject.name, 1);
 			}
 		}

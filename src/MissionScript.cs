@@ -51,8 +51,8 @@ public class MissionScript : MonoBehaviour {
     {
 
         startingDayText.text = "day " + PlayerPrefs.GetInt("startDayMission").ToString();
-        // The stored goal is reloaded every time the panel opens. This keeps the in-memory counter
-        // in step with PlayerPrefs.
+        // The stored goal is reloaded every time the panel opens; addMissionPart also counts down
+        // from the stored goal.
         missionGoal = PlayerPrefs.GetInt("missionGoal");
         if (PlayerPrefs.GetInt("missionGoal") <= 0)
         {
@@ -171,6 +171,7 @@ public class MissionScript : MonoBehaviour {
     {
         // Progress only counts when the event type matches this panel's type. A goal that is
         // already at zero keeps going negative, and OnEnable treats that as complete.
+        missionGoal = PlayerPrefs.GetInt("missionGoal");
         if (tipo == MissionType.eatAny && missionType == MissionType.eatAny)
         {
             missionGoal--;

@@ -28,12 +28,12 @@ public class PenDriveSlot : MonoBehaviour {
 		wisTx.text = "wis " + PlayerPrefs.GetInt("wisdomPoints").ToString();
 		lucTx.text = "luc " + PlayerPrefs.GetInt("luckPoints").ToString();
 
-		// Max HP is derived from defense as 100 + (def - 1) * 10, so def 1 gives 100 and def 5
-		// gives 140; the slider max below must use the same formula.
-		hpAtualMaxTx.text = PlayerPrefs.GetInt("vidaAtual").ToString() + "/" + (100 + (PlayerPrefs.GetInt("defensePoints") - 1) * 10).ToString();
+		// Max HP is derived from defense as the pet's is, 100 + (def - 1) * 25, so def 1 gives 100
+		// and def 5 gives 200; the slider max below must use the same formula.
+		hpAtualMaxTx.text = PlayerPrefs.GetInt("vidaAtual").ToString() + "/" + (100 + (PlayerPrefs.GetInt("defensePoints") - 1) * 25).ToString();
 		expAtualMaxTx.text = PlayerPrefs.GetInt("expAtual").ToString() + "/" + PlayerPrefs.GetInt("expMax").ToString();
 
-		hpSlider.maxValue = 1f * (100 + (PlayerPrefs.GetInt("defensePoints") - 1) * 10);
+		hpSlider.maxValue = 1f * (100 + (PlayerPrefs.GetInt("defensePoints") - 1) * 25);
 		hpSlider.value = 1f * PlayerPrefs.GetInt("vidaAtual");
 		expSlider.maxValue = 1f * PlayerPrefs.GetInt("expMax");
 		expSlider.value= 1f * PlayerPrefs.GetInt("expAtual");
