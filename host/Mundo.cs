@@ -22,8 +22,8 @@ public static class Mundo
         seguir.smoothX = seguir.smoothY = 0.1f;
         Objeto("cameraFx", camera.gameObject);
         Objeto("moveToMarker", camera.gameObject);
-        var cameraBatalha = Com<Camera>("Battle Camera", null);
-        cameraBatalha.transform.position = new Vector3(300, 0, -10);
+        var cameraBatalha = Com<Camera>("Battle Camera", null, false);
+        cameraBatalha.gameObject.AddComponent<FollowMainPet>();
 
         GameObject managers = Objeto("Managers", main, false);
         GameObject setores = Objeto("Sectors", main, false);
@@ -117,6 +117,14 @@ public static class Mundo
         telaAtivar.AddComponent<ActivateTeleporterScreen>().precoText = Texto("price", telaAtivar);
         Teleportador(cidade, campo, 3, telaWarp, telaAtivar);
         Teleportador(campo, cidade, -3, telaWarp, telaAtivar);
+        Teleportador(cidade.gameObject, "greenTeleporter", setores.transform.GetChild(2).GetComponent<SectorScript>(), -3, telaWarp, telaAtivar).unlockWithLastEgg = true;
+        GameObject placa = Com<PlacaTvText>("sign", cidade.gameObject).gameObject.Em(-6, -2);
+        placa.GetComponent<PlacaTvText>().button = Objeto("signButton", hud, false);
+        Caixa(placa, 1, 1, true);
+        GameObject caminhoBloqueado = Objeto("wall", cidade.gameObject).Em(0, -6);
+        caminhoBloqueado.tag = "blockingPath";
+        caminhoBloqueado.layer = LayerMask.NameToLayer("block");
+        Caixa(caminhoBloqueado, 10, 1, false);
         Inimigo(campo.gameObject, "dragonEnemy", natures.dragon, 6);
         Inimigo(campo.gameObject, "aquaticEnemy", natures.aquatic, -6);
         Coleta(campo.gameObject, "blueEgg", "EggUnlocker", 3);
@@ -159,7 +167,10 @@ public static class Mundo
         controle.posBattleInimigo = Objeto("posBattleEnemy", sectorManager.battleSector.gameObject).Em(3, 0);
         controle.posBattleMid = Objeto("posBattleMid", sectorManager.battleSector.gameObject).Em(-3, -1);
         controle.possBattleBot = Objeto("posBattleBot", sectorManager.battleSector.gameObject).Em(-3, -2);
-        controle.autoPilotButton = Objeto("autoPilotButton", managers, false);
+        // Prefabs the scripts clone and never switch on themselves stand active in an inactive holder.
+        controle.autoPilotButton = Objeto("autoPilotButton", Objeto("prefabs", managers, false));
+        controle.autoPilotButton.AddComponent<AutoPilot>();
+        controle.autoPilotTeleporter = Teleportador(Objeto("autoPilot", hud), "autoPilotTeleporter", campo, 0, telaWarp, telaAtivar).gameObject;
 
         // The egg screen: a base entry per egg line, opened over the first pet on a new save.
         controle.eggs = Objeto("eggs", hud, false);
@@ -261,10 +272,25 @@ public static class Mundo
         maca.tag = "goldenApple";
         maca.AddComponent<videoAdScript>().prize = prizeType.levelUp;
         Caixa(maca, 1, 1, true);
-        Com<QuizBlockControler>("QuizBlockControler", hud);
-        GameObject quiz = Com<QuizBlockScript>("quizBlock", campo.gameObject).gameObject.Em(0, 6);
-        quiz.tag = "QuizBlock";
-        Caixa(quiz, 1, 1, false);
+        var quizControle = Com<QuizBlockControler>("QuizBlockControler", hud);
+        quizControle.quizMusic = new AudioClip { name = "quizMusic" };
+        var quiz = Com<QuizBlockScript>("quizBlock", campo.gameObject);
+        quiz.gameObject.Em(0, 6).tag = "QuizBlock";
+        Caixa(quiz.gameObject, 1, 1, false);
+        quiz.quizBlockName = "quizBlock1";
+        quiz.prizeChips = 5;
+        quiz.canvasMiniGame = Objeto("quizGame", hud, false);
+        quiz.stamps = new GameObject[9];
+        for (int i = 0; i < 9; i++)
+        {
+            var carimbo = Com<SpriteRenderer>("stamp" + i, quiz.canvasMiniGame).gameObject.AddComponent<SpriteAnimScript>();
+            carimbo.sprites = Quadros("stamp", 2);
+            carimbo.velocidade = 0.3f;
+            quiz.stamps[i] = carimbo.gameObject;
+        }
+        quiz.dificultySlider = Com<Slider>("difficulty", quiz.canvasMiniGame);
+        quiz.dificultySlider.minValue = 0.5f;
+        quiz.dificultySlider.maxValue = 2;
 
         BatalhaHud(hud, cameraBatalha, pet, battleMenu);
         Preenche(main);
@@ -355,15 +381,21 @@ public static class Mundo
         return script;
     }
 
-    static void Teleportador(SectorScript de, SectorScript para, float x, GameObject telaWarp, GameObject telaAtivar)
+    static Teleporter Teleportador(SectorScript de, SectorScript para, float x, GameObject telaWarp, GameObject telaAtivar)
     {
-        var teleporter = Com<Teleporter>("teleporter", de.gameObject).gameObject.Em(x, 2).GetComponent<Teleporter>();
+        return Teleportador(de.gameObject, "teleporter", para, x, telaWarp, telaAtivar);
+    }
+
+    static Teleporter Teleportador(GameObject de, string nome, SectorScript para, float x, GameObject telaWarp, GameObject telaAtivar)
+    {
+        var teleporter = Com<Teleporter>(nome, de).gameObject.Em(x, 2).GetComponent<Teleporter>();
         teleporter.sectorToTeleport = para.gameObject;
         teleporter.warpDecideScreen = telaWarp;
         teleporter.activateDecideScreen = telaAtivar;
         teleporter.teleporterGlobe = Objeto("globe", teleporter.gameObject, false);
         teleporter.priceToActivate = 100;
         Caixa(teleporter.gameObject, 1, 1, true);
+        return teleporter;
     }
 
     static void Coleta(GameObject setor, string nome, string tag, float x)
