@@ -21,6 +21,10 @@ public static class Cena
         SceneManager.sceneLoaded += (cena, modo) =>
         {
             if (cena.name == "world") Mundo.Constroi();
+            if (cena.name == "title") Menus.Titulo();
+            if (cena.name == "intro") Menus.Intro();
+            if (cena.name == "options") Menus.Opcoes();
+            if (cena.name == "stageSelect") Menus.EscolhaDeFase();
         };
     }
 

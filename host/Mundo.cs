@@ -170,6 +170,7 @@ public static class Mundo
         // Prefabs the scripts clone and never switch on themselves stand active in an inactive holder.
         controle.autoPilotButton = Objeto("autoPilotButton", Objeto("prefabs", managers, false));
         controle.autoPilotButton.AddComponent<AutoPilot>();
+        controle.buttonPressedSound = Com<AudioSource>("buttonSound", managers).gameObject;
         controle.autoPilotTeleporter = Teleportador(Objeto("autoPilot", hud), "autoPilotTeleporter", campo, 0, telaWarp, telaAtivar).gameObject;
 
         // The egg screen: a base entry per egg line, opened over the first pet on a new save.

@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using static Cena;
+
+/// <summary>
+/// The menu scenes: the title ("title", the first scene), the intro, the options and the stage
+/// select, whose persistent root (MainScript) carries the dungeon run's UI, loading screen and
+/// DungeonManager into the stages.
+/// </summary>
+public static class Menus
+{
+    public static void Titulo()
+    {
+        Com<EventSystem>("EventSystem", null);
+        Com<Camera>("Main Camera", null).tag = "MainCamera";
+        var titulo = Com<TileScreen>("TileScreen", null);
+        titulo.bg = Com<SpriteRenderer>("background", titulo.gameObject).gameObject;
+        titulo.bg.GetComponent<SpriteRenderer>().color = Color.black;
+        var boasVindas = Com<WelcomeScreen>("WelcomeScreen", null);
+        boasVindas.parent = Objeto("welcomePanel", boasVindas.gameObject, false);
+        boasVindas.delay = 1;
+    }
+
+    public static void Intro()
+    {
+        Com<EventSystem>("EventSystem", null);
+        var texto = Com<TextoInicial>("TextoInicial", null);
+        texto.loadingBar = Com<Slider>("loadingBar", texto.gameObject);
+        texto.buttonPlay = Objeto("playButton", texto.gameObject, false);
+        Preenche(texto.gameObject);
+    }
+
+    public static void Opcoes()
+    {
+        Com<EventSystem>("EventSystem", null);
+        var opcoes = Com<OptionsManager>("OptionsManager", null);
+        opcoes.barraVolume = Com<Slider>("volume", opcoes.gameObject);
+        opcoes.botaoPortugues = Com<Image>("portuguese", opcoes.gameObject).gameObject;
+        opcoes.botaoIngles = Com<Image>("english", opcoes.gameObject).gameObject;
+        opcoes.gameObject.AddComponent<VolumeSet>().slider = opcoes.barraVolume;
+        var som = Com<AudioSource>("sound", opcoes.gameObject);
+        som.gameObject.AddComponent<AudioScript>();
+        var texto = Texto("title", opcoes.gameObject, "Options");
+        texto.gameObject.AddComponent<IdiomaScript>().portugues = "Opções";
+        var musica = Com<MainMusic>("MainMusic", opcoes.gameObject);
+        musica.gameObject.AddComponent<AudioSource>();
+    }
+
+    public static void EscolhaDeFase()
+    {
+        Com<EventSystem>("EventSystem", null);
+        Com<Camera>("Main Camera", null).tag = "MainCamera";
+        GameObject main = Objeto("MainScript", null);
+        main.AddComponent<MainScript>().canvasUI = Objeto("Canvas", main, false);
+        var carregando = Com<LoadingScreen>("LoadingScreen", main, false);
+        carregando.canvas = Objeto("canvas", carregando.gameObject, false);
+        carregando.bar2 = Com<Image>("bar", carregando.canvas);
+        Com<DungeonManager>("DungeonManager", null);
+        Com<SelectStageManager>("SelectStageManager", null);
+        Preenche(main);
+    }
+}
