@@ -25,6 +25,7 @@ public static class Cena
             if (cena.name == "intro") Menus.Intro();
             if (cena.name == "options") Menus.Opcoes();
             if (cena.name == "stageSelect") Menus.EscolhaDeFase();
+            if (Masmorra.EhFase(cena.name)) Masmorra.Fase(cena.name);
         };
     }
 

@@ -50,14 +50,24 @@ public static class Menus
     public static void EscolhaDeFase()
     {
         Com<EventSystem>("EventSystem", null);
-        Com<Camera>("Main Camera", null).tag = "MainCamera";
-        GameObject main = Objeto("MainScript", null);
-        main.AddComponent<MainScript>().canvasUI = Objeto("Canvas", main, false);
-        var carregando = Com<LoadingScreen>("LoadingScreen", main, false);
-        carregando.canvas = Objeto("canvas", carregando.gameObject, false);
-        carregando.bar2 = Com<Image>("bar", carregando.canvas);
+        Mundo.CameraQueSegue(new Vector3(100, -2, -10));
+        Mundo.Raiz(false);
         Com<DungeonManager>("DungeonManager", null);
-        Com<SelectStageManager>("SelectStageManager", null);
-        Preenche(main);
+        GameObject fases = Com<SelectStageManager>("SelectStageManager", null).gameObject;
+        Masmorra.Jogador(fases, new Vector3(0, 0, 0));
+        Masmorra.Chao(fases, 0, -1, 60);
+        Masmorra.PortaDeFase(fases, "granityCave", -10, 0, null);
+        Masmorra.PortaDeFase(fases, "iceCave", 10, 500, "granityCave");
+        Masmorra.PortaDeFase(fases, "infernoCave", 20, 1000, null);
+        var cura = Com<PortaHeal>("healDoor", fases).gameObject.Em(-20, 0).GetComponent<PortaHeal>();
+        Caixa(cura.gameObject, 2, 2, true);
+        cura.preco = 100;
+        cura.efeitoHeal = new GameObject("healEffect", typeof(RectTransform));
+        cura.efeitoHeal.transform.SetParent(cura.transform, false);
+        var recorde = Com<RecordInferno>("infernoRecord", fases);
+        recorde.quantidadePortas = Texto("count", recorde.gameObject);
+        Com<BarreiraInfernoPrize>("infernoPrizeBarrier", fases).liberaEmQualRecord = 3;
+        Masmorra.Oficina(fases);
+        Preenche(fases);
     }
 }

@@ -12,18 +12,32 @@ public static class Mundo
 {
     public static void Constroi()
     {
-        GameObject main = Objeto("MainScript", null);
-        var mainScript = main.AddComponent<MainScript>();
         Com<EventSystem>("EventSystem", null);
-        var camera = Com<Camera>("Main Camera", null);
-        camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(100, -2, -10);
-        var seguir = camera.gameObject.AddComponent<CameraMoviment>();
-        seguir.smoothX = seguir.smoothY = 0.1f;
+        Camera camera = CameraQueSegue(new Vector3(100, -2, -10));
         Objeto("cameraFx", camera.gameObject);
         Objeto("moveToMarker", camera.gameObject);
+        Raiz();
+    }
+
+    /// <summary>The main camera, which follows what it is given to follow.</summary>
+    public static Camera CameraQueSegue(Vector3 onde)
+    {
+        var camera = Com<Camera>("Main Camera", null);
+        camera.tag = "MainCamera";
+        camera.transform.position = onde;
+        var seguir = camera.gameObject.AddComponent<CameraMoviment>();
+        seguir.smoothX = seguir.smoothY = 0.1f;
+        return camera;
+    }
+
+    /// <summary>The persistent root with everything under it, and the battle camera beside it. The
+    /// dungeon scenes' copy holds no pets: there the player stands in for the pet.</summary>
+    public static void Raiz(bool comPets = true)
+    {
         var cameraBatalha = Com<Camera>("Battle Camera", null, false);
         cameraBatalha.gameObject.AddComponent<FollowMainPet>();
+        GameObject main = Objeto("MainScript", null);
+        var mainScript = main.AddComponent<MainScript>();
 
         GameObject managers = Objeto("Managers", main, false);
         GameObject setores = Objeto("Sectors", main, false);
@@ -87,6 +101,7 @@ public static class Mundo
         sons.soundEffectPref = Objeto("soundEffect", managers, false);
         sons.soundEffectPref.AddComponent<AudioSource>();
         sons.soundEffectPref.AddComponent<DestroiComTempo>();
+        sons.levelUpPref = Com<AudioSource>("levelUpSound", managers, false).gameObject;
         var musica = Com<MainMusic>("MainMusic", managers);
         musica.gameObject.AddComponent<AudioSource>();
         musica.somBattle = new AudioClip { name = "battleMusic" };
@@ -142,13 +157,17 @@ public static class Mundo
         pinico.tag = "pinico";
         Caixa(pinico, 1, 1, true);
         var pet = new PetsDoMundo { controle = controle, painel = painelPet, menuPrincipal = menuPrincipal, battleMenu = battleMenu, alvo = alvo, botaoBatalha = botaoBatalha, botaoQuiz = botaoQuiz };
-        // The numemon pet comes first: a new save opens the egg screen over it.
-        controle.numemonPet = pet.Cria("numemon", eggLine.numemonLine, natures.dark, stages.champion, comidas.mush, comidas.meat).gameObject;
-        PlayerStats redBaby = pet.Cria("redBaby", eggLine.redEgg, natures.baby, stages.training, comidas.meat, comidas.leaf);
-        PlayerStats blueBaby = pet.Cria("blueBaby", eggLine.blueEgg, natures.baby, stages.training, comidas.chicken, comidas.mush);
-        PlayerStats redRookie = pet.Cria("redRookie", eggLine.redEgg, natures.dragon, stages.rookie, comidas.meat, comidas.mush);
-        PlayerStats blueRookie = pet.Cria("blueRookie", eggLine.blueEgg, natures.aquatic, stages.rookie, comidas.chicken, comidas.leaf);
-        PlayerStats redChampion = pet.Cria("redChampion", eggLine.redEgg, natures.dragon, stages.champion, comidas.meat, comidas.chicken);
+        PlayerStats redBaby = null, blueBaby = null, redRookie = null, blueRookie = null, redChampion = null;
+        if (comPets)
+        {
+            // The numemon pet comes first: a new save opens the egg screen over it.
+            controle.numemonPet = pet.Cria("numemon", eggLine.numemonLine, natures.dark, stages.champion, comidas.mush, comidas.meat).gameObject;
+            redBaby = pet.Cria("redBaby", eggLine.redEgg, natures.baby, stages.training, comidas.meat, comidas.leaf);
+            blueBaby = pet.Cria("blueBaby", eggLine.blueEgg, natures.baby, stages.training, comidas.chicken, comidas.mush);
+            redRookie = pet.Cria("redRookie", eggLine.redEgg, natures.dragon, stages.rookie, comidas.meat, comidas.mush);
+            blueRookie = pet.Cria("blueRookie", eggLine.blueEgg, natures.aquatic, stages.rookie, comidas.chicken, comidas.leaf);
+            redChampion = pet.Cria("redChampion", eggLine.redEgg, natures.dragon, stages.champion, comidas.meat, comidas.chicken);
+        }
         controle.cocoPref = Objeto("coco", managers, false);
         var coco = controle.cocoPref.AddComponent<CocoPref>();
         coco.cocoParado = Objeto("idle", controle.cocoPref);
@@ -175,8 +194,12 @@ public static class Mundo
 
         // The egg screen: a base entry per egg line, opened over the first pet on a new save.
         controle.eggs = Objeto("eggs", hud, false);
-        Entrada(controle.eggs, redBaby, null, true, "");
-        Entrada(controle.eggs, blueBaby, null, true, "blueEgg");
+        GameObject red = Objeto("content", Objeto("redEggLine", Objeto("codex", hud), false));
+        if (comPets)
+        {
+            Entrada(controle.eggs, redBaby, null, true, "");
+            Entrada(controle.eggs, blueBaby, null, true, "blueEgg");
+        }
         var fechaOvos = Com<CloseEggsFirst>("closeButton", controle.eggs);
         fechaOvos.gameObject.AddComponent<Button>();
         fechaOvos.label = Texto("label", fechaOvos.gameObject);
@@ -198,15 +221,18 @@ public static class Mundo
         Com<PedraFilosofal>("philosopherStone", hud);
         Com<EnergyShield>("energyShield", hud);
         // Each line panel holds its entries in a "content" child: an evolution closes the panel.
-        GameObject codex = Objeto("codex", hud);
-        hudManager.redEggLine = Objeto("redEggLine", codex, false);
+        GameObject codex = red.transform.parent.parent.gameObject;
+        hudManager.redEggLine = red.transform.parent.gameObject;
         hudManager.blueEggLine = Objeto("blueEggLine", codex, false);
-        GameObject red = Objeto("content", hudManager.redEggLine), blue = Objeto("content", hudManager.blueEggLine);
-        Entrada(red, redBaby, null, true, "");
-        Entrada(red, redRookie, redBaby, false, "").levelEvo = 5;
-        Entrada(red, redChampion, redRookie, false, "").levelEvo = 15;
-        Entrada(blue, blueBaby, null, true, "blueEgg");
-        Entrada(blue, blueRookie, blueBaby, false, "").levelEvo = 5;
+        GameObject blue = Objeto("content", hudManager.blueEggLine);
+        if (comPets)
+        {
+            Entrada(red, redBaby, null, true, "");
+            Entrada(red, redRookie, redBaby, false, "").levelEvo = 5;
+            Entrada(red, redChampion, redRookie, false, "").levelEvo = 15;
+            Entrada(blue, blueBaby, null, true, "blueEgg");
+            Entrada(blue, blueRookie, blueBaby, false, "").levelEvo = 5;
+        }
         Com<ConfirmReversion>("confirmReversion", codex);
         GameObject evoAnim = Objeto("evoAnimation", hud, false);
         var evoSprite = Com<SpriteRenderer>("sprite", evoAnim).gameObject.AddComponent<SpriteAnimScript>();
@@ -239,7 +265,7 @@ public static class Mundo
         Caixa(limpa.detector, 1, 1, true);
         limpa.detector.AddComponent<DestroiComTempo>().tempo = 0.2f;
         var andar = Com<MoveToButton>("moveToButton", hud, false);
-        andar.player = redBaby.gameObject;
+        andar.player = comPets ? redBaby.gameObject : null;
         andar.movingToIcon = Objeto("movingToIcon", managers, false);
         andar.movingToIcon.AddComponent<MoveToChecker>();
         Caixa(andar.movingToIcon, 0.5f, 0.5f, true);
@@ -293,6 +319,14 @@ public static class Mundo
         quiz.dificultySlider.minValue = 0.5f;
         quiz.dificultySlider.maxValue = 2;
 
+        // What the dungeon run shows over any scene: loading, gold and rubies.
+        var telaDeCarga = Com<LoadingScreen>("LoadingScreen", hud);
+        telaDeCarga.canvas = Objeto("loadingCanvas", telaDeCarga.gameObject, false);
+        telaDeCarga.bar2 = Com<Image>("bar", telaDeCarga.canvas);
+        var ouro = Com<GoldDisplayManager>("goldDisplay", hud);
+        ouro.goldTx = Texto("gold", ouro.gameObject);
+        var rubis = Com<RubyDisplayManager>("rubyDisplay", hud);
+        rubis.rubyTx = Texto("rubies", rubis.gameObject);
         BatalhaHud(hud, cameraBatalha, pet, battleMenu);
         Preenche(main);
     }
@@ -488,7 +522,7 @@ public static class Mundo
         Objeto("start", mira);
         Objeto("end", mira).Em(1, 0);
         var modo = Com<BattleMode>("BattleMode", battleMenu);
-        modo.digimon = pets.controle.gameObject.transform.GetChild(0).gameObject;
+        modo.digimon = pets.controle.numemonPet;
         Objeto("Image", modo.gameObject, false);
         var esquiva = Com<DogdeManager>("DogdeManager", batalha);
         esquiva.staminaSlider = Barra("staminaBar", batalha, 100);

@@ -30,6 +30,7 @@ public class GoldDisplayManager : MonoBehaviour {
     /// </summary>
     public void adicionaGold(int quantidade)
     {
+        PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + quantidade);
         StopCoroutine("ligaDisplay");
         StartCoroutine("ligaDisplay");
         StartCoroutine("adiciona", quantidade);

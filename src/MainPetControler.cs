@@ -38,10 +38,15 @@ public class MainPetControler : MonoBehaviour
 
     /// <summary>
     /// Continues the save with the pet that saveStats stored in "petAtual". With no saved pet the
-    /// first one is selected and the egg screen opens over it.
+    /// first one is selected and the egg screen opens over it. Without pets (the dungeon's copy,
+    /// whose player stands in for the pet) nothing is selected.
     /// </summary>
     void Start()
     {
+        if (transform.childCount == 0)
+        {
+            return;
+        }
         foreach (Transform child in transform)
         {
             if (child.GetComponent<PlayerStats>() != null && child.GetComponent<PlayerStats>().nomePet == PlayerPrefs.GetString("petAtual"))

@@ -24,10 +24,11 @@ public class RubyDisplayManager : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Restarts the 15-second display timer. atualiza runs right after the count-up starts, so the
-	/// starting value is reloaded from PlayerPrefs.
+	/// Restarts the 15-second display timer. The new total is stored first, so atualiza, which runs
+	/// right after the count-up starts, reloads it from PlayerPrefs.
 	/// </summary>
 	public void adicionaRuby(int quantidade) {
+		PlayerPrefs.SetInt("ruby", PlayerPrefs.GetInt("ruby") + quantidade);
 		StopCoroutine("ligaDisplay");
 		StartCoroutine("ligaDisplay");
 		StartCoroutine("adiciona", quantidade);

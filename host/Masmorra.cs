@@ -1,0 +1,210 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using static Cena;
+
+/// <summary>
+/// The dungeon: the stage scenes the stage doors load ("granityCave", "iceCave", their "…Boss"
+/// rooms, "infernoCave", "theVoid"), and the parts the stage select shares with them: the player,
+/// the ground and the stage doors. The persistent root comes from the stage select (a scene's copy
+/// of it destroys itself).
+/// </summary>
+public static class Masmorra
+{
+    public static bool EhFase(string nome)
+    {
+        return nome.EndsWith("Cave") || nome.EndsWith("CaveBoss") || nome == "theVoid";
+    }
+
+    public static void Fase(string nome)
+    {
+        Com<EventSystem>("EventSystem", null);
+        Mundo.CameraQueSegue(new Vector3(5, -18, -10));
+        Mundo.Raiz(false);
+        Com<DungeonManager>("DungeonManager", null);
+        GameObject fase = Objeto("Stage", null);
+        GameObject jogador = Jogador(fase, new Vector3(5, -18, 0));
+        var stage = Com<StageManager>("StageManager", fase);
+        stage.player = jogador;
+        stage.coinPool = Objeto("coinPool", stage.gameObject);
+        stage.exp5Pool = Objeto("exp5Pool", stage.gameObject);
+        stage.expBigPool = Objeto("exp15Pool", stage.gameObject);
+        GameObject moldes = Objeto("prefabs", fase, false);
+        var moeda = Coleta<CoinScript>(moldes, "coin");
+        moeda.quantidadeGold = 10;
+        stage.coin = moeda.transform.parent.gameObject;
+        var exp5 = Coleta<ExpCristal>(moldes, "exp5");
+        exp5.quantidadeExp = 5;
+        stage.expCristal5 = exp5.transform.parent.gameObject;
+        var exp15 = Coleta<ExpCristal>(moldes, "exp15");
+        exp15.quantidadeExp = 15;
+        stage.expCristal15 = exp15.transform.parent.gameObject;
+        Objeto("start", fase).Em(5, -18).AddComponent<PlayerStartPosition>();
+
+        if (nome.EndsWith("Boss"))
+        {
+            Chao(fase, 5, -21, 80);
+            GameObject saida = Porta(fase, "exitDoor", 30, -19);
+            saida.SetActive(false);
+            GameObject chefe = Monstro(fase, "boss", 20, -19);
+            chefe.AddComponent<BossMonster>().porta = saida;
+            Com<DoorScript>("creditsDoor", fase).gameObject.Em(40, -19);
+        }
+        else
+        {
+            var cenarios = Com<ScenarioManager>("ScenarioManager", fase);
+            Cenario(cenarios.gameObject, "scenarioA");
+            Cenario(cenarios.gameObject, "scenarioB");
+            var mapa = Com<MapManager>("MapManager", fase);
+            mapa.DungManager = Objeto("DungeonManagerPref", moldes);
+            mapa.DungManager.AddComponent<DungeonManager>();
+            mapa.rooms = new GameObject[5];
+            for (int i = 0; i < 5; i++) Objeto("position", mapa.rooms[i] = Objeto("room" + i, mapa.gameObject));
+        }
+        Preenche(fase);
+    }
+
+    /// <summary>The player: its sprite first, the HUD child, its skills and a ground checker under its feet.</summary>
+    public static GameObject Jogador(GameObject pai, Vector3 onde)
+    {
+        Com<ButtonsManager>("ButtonsManager", pai);
+        GameObject jogador = Objeto("player", pai, false);
+        jogador.transform.position = onde;
+        jogador.tag = "player";
+        jogador.AddComponent<Rigidbody2D>().gravityScale = 3;
+        Caixa(jogador, 1, 1, false);
+        var sprite = Com<SpriteRenderer>("sprite", jogador);
+        sprite.gameObject.AddComponent<SpriteAnimScript>().sprites = Quadros("player", 2);
+        sprite.GetComponent<SpriteAnimScript>().enabled = false;
+        Objeto("HUD", Objeto("CanvasUI", jogador));
+        var script = jogador.AddComponent<PlayerScript>();
+        script.velocidadeMovimento = 5;
+        script.forcaPulo = 600;
+        script.playerIdle = Objeto("idle", jogador);
+        script.playerMoving = Objeto("moving", jogador, false);
+        script.playerJumping = Com<AudioSource>("jumping", jogador, false).gameObject;
+        var stats = jogador.AddComponent<PlayerStats>();
+        stats.nomePet = PlayerPrefs.GetString("petAtual");
+        stats.vidaMax = 100; stats.expMax = 10; stats.level = 1;
+        stats.playerIdle = sprite;
+        stats.moodObject = Com<MoodIcon>("mood", jogador, false).gameObject;
+        stats.moodObject.AddComponent<Image>();
+        var batalha = jogador.AddComponent<BattleScript>();
+        batalha.petSprite = sprite.gameObject;
+        batalha.skillsParent = Objeto("skills", jogador);
+        GameObject tiro = Objeto("shot", batalha.skillsParent, false);
+        tiro.AddComponent<DamageSkillScript>();
+        tiro.AddComponent<ProjetilDirecao>();
+        tiro.AddComponent<EffectSkillPref>().pref = Objeto("hitEffect", tiro, false);
+        tiro.GetComponent<EffectSkillPref>().pref.AddComponent<DestroiComTempo>();
+        GameObject pes = Objeto("groundChecker", jogador).Em(0, -0.5f);
+        pes.AddComponent<GroundChecker>();
+        Caixa(pes, 0.8f, 0.2f, true);
+        jogador.SetActive(true);
+        Camera.main.GetComponent<CameraMoviment>().seguindo = jogador;
+        return jogador;
+    }
+
+    public static void Chao(GameObject pai, float x, float y, float largura)
+    {
+        GameObject chao = Objeto("ground", pai).Em(x, y);
+        chao.tag = "ground";
+        Caixa(chao, largura, 1, false);
+    }
+
+    /// <summary>A stage door: the stage's object, named as the stage, holds the door.</summary>
+    public static void PortaDeFase(GameObject pai, string fase, float x, int ouro, string requerida)
+    {
+        GameObject palco = Objeto(fase, pai).Em(x, 0);
+        var porta = Com<PortaEntraMundo>("door", palco);
+        Caixa(porta.gameObject, 2, 2, true);
+        porta.quantidadeGold = ouro;
+        porta.buttonUnlock = Objeto("unlockButton", palco);
+        Objeto("icon", porta.buttonUnlock);
+        Texto("price", porta.buttonUnlock);
+        porta.portaRequerimento = requerida == null ? null : pai.transform.Find(requerida).gameObject;
+    }
+
+    /// <summary>The crafting panel: one item that needs each material once.</summary>
+    public static void Oficina(GameObject pai)
+    {
+        var equipamentos = Com<EquipManager>("EquipManager", pai);
+        equipamentos.canvasEquip = Objeto("equipCanvas", equipamentos.gameObject, false);
+        GameObject lista = new GameObject("equipList", typeof(RectTransform));
+        lista.transform.SetParent(equipamentos.canvasEquip.transform, false);
+        var item = Com<EquipItemScript>("woodenAxe", lista);
+        item.nomeItemString = "woodenAxe";
+        item.requesitoAlmaCristalizada = item.requesitoCarnePodre = item.requesitoVenenoBrilhante = item.requesitoSalivaAcida = 1;
+        item.gameObject.AddComponent<AudioSource>();
+        item.iconPai = Objeto("icons", item.gameObject);
+        Com<Image>("icon", item.iconPai).color = Color.black;
+        var arrasta = Com<DragEquipButton>("dragArea", equipamentos.canvasEquip);
+        arrasta.paiEquipsRectTransform = (RectTransform)lista.transform;
+        arrasta.velocidade = 20;
+    }
+
+    static GameObject Porta(GameObject pai, string nome, float x, float y)
+    {
+        var porta = Com<DoorScript>(nome, pai);
+        porta.gameObject.Em(x, y);
+        Caixa(porta.gameObject, 2, 2, true);
+        porta.button = Objeto(nome + "Button", porta.gameObject);
+        return porta.gameObject;
+    }
+
+    /// <summary>A pickup: a body that is thrown up, and a child that the player touches.</summary>
+    static T Coleta<T>(GameObject pai, string nome) where T : Component
+    {
+        GameObject corpo = Objeto(nome, pai);
+        corpo.AddComponent<Rigidbody2D>();
+        corpo.AddComponent<AudioSource>();
+        Caixa(corpo, 0.5f, 0.5f, false);
+        var coleta = Com<T>("pickup", corpo);
+        Caixa(coleta.gameObject, 0.6f, 0.6f, true);
+        corpo.SetActive(false);
+        return coleta;
+    }
+
+    static GameObject Monstro(GameObject pai, string nome, float x, float y)
+    {
+        GameObject monstro = Objeto(nome, pai).Em(x, y);
+        monstro.tag = "monster";
+        monstro.AddComponent<Rigidbody2D>();
+        Caixa(monstro, 1, 1, false);
+        var stats = monstro.AddComponent<MonsterStats>();
+        stats.vida = 20; stats.exp = 3; stats.level = 1;
+        stats.skillsPai = Objeto("skills", monstro);
+        stats.digimonSprite = Com<SpriteRenderer>("sprite", monstro).gameObject;
+        var andar = monstro.AddComponent<MonsterMoviment>();
+        andar.velocidade = 1;
+        andar.terrestre = true;
+        return monstro;
+    }
+
+    /// <summary>A room template: ground, three doors (easy, medium, hard), the monsters and the hazards.</summary>
+    static void Cenario(GameObject pai, string nome)
+    {
+        GameObject cenario = Objeto(nome, pai);
+        Chao(cenario, 30, 1, 70);
+        var script = cenario.AddComponent<ScenarioScript>();
+        script.doors = Objeto("doors", cenario);
+        Porta(script.doors, "easyDoor", 60, 3);
+        Porta(script.doors, "mediumDoor", 62, 3);
+        Porta(script.doors, "hardDoor", 64, 3);
+        GameObject monstros = Objeto("monsters", cenario);
+        monstros.AddComponent<MonsterManager>();
+        Monstro(monstros, "slime", 20, 3);
+        Monstro(monstros, "bat", 25, 3).GetComponent<MonsterMoviment>().terrestre = false;
+        GameObject espinhos = Com<Spikes>("spikes", cenario).gameObject.Em(40, 2);
+        Caixa(espinhos, 2, 1, true);
+        var olho = Com<GolemEyeShot>("golemEye", cenario);
+        olho.gameObject.Em(50, 3);
+        Caixa(olho.gameObject, 10, 4, true);
+        olho.intervaloTiro = 1;
+        olho.tiroPref = Objeto("eyeShot", olho.gameObject, false);
+        olho.tiroPref.AddComponent<ProjetilDirecao>().velocidade = 0.2f;
+        var goblin = Com<GoblinTesouro>("goblin", cenario);
+        goblin.gameObject.Em(45, 3);
+        Caixa(goblin.gameObject, 1, 1, true);
+    }
+}
