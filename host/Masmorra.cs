@@ -40,6 +40,11 @@ public static class Masmorra
         exp15.quantidadeExp = 15;
         stage.expCristal15 = exp15.transform.parent.gameObject;
         Objeto("start", fase).Em(5, -18).AddComponent<PlayerStartPosition>();
+        Coleta<RubyScript>(moldes, "ruby").quantidadeRuby = 1;
+        Coleta<ItensBuild>(moldes, "soulCristal").soulCristal = true;
+        Coleta<ItensBuild>(moldes, "potion").potion = true;
+        Coleta<ItensBuild>(moldes, "wing").wing = true;
+        Coleta<ItensBuild>(moldes, "horn").horn = true;
 
         if (nome.EndsWith("Boss"))
         {
@@ -86,6 +91,7 @@ public static class Masmorra
         var stats = jogador.AddComponent<PlayerStats>();
         stats.nomePet = PlayerPrefs.GetString("petAtual");
         stats.vidaMax = 100; stats.expMax = 10; stats.level = 1;
+        stats.power = stats.speed = stats.defense = stats.wisdom = stats.luck = 1;
         stats.playerIdle = sprite;
         stats.moodObject = Com<MoodIcon>("mood", jogador, false).gameObject;
         stats.moodObject.AddComponent<Image>();
@@ -97,6 +103,8 @@ public static class Masmorra
         tiro.AddComponent<ProjetilDirecao>();
         tiro.AddComponent<EffectSkillPref>().pref = Objeto("hitEffect", tiro, false);
         tiro.GetComponent<EffectSkillPref>().pref.AddComponent<DestroiComTempo>();
+        jogador.AddComponent<WingScript>();
+        jogador.AddComponent<HornScript>();
         GameObject pes = Objeto("groundChecker", jogador).Em(0, -0.5f);
         pes.AddComponent<GroundChecker>();
         Caixa(pes, 0.8f, 0.2f, true);

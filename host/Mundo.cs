@@ -320,7 +320,7 @@ public static class Mundo
         quiz.dificultySlider.maxValue = 2;
 
         // What the dungeon run shows over any scene: loading, gold and rubies.
-        var telaDeCarga = Com<LoadingScreen>("LoadingScreen", hud);
+        var telaDeCarga = Com<LoadingScreen>("LoadingScreen", managers);
         telaDeCarga.canvas = Objeto("loadingCanvas", telaDeCarga.gameObject, false);
         telaDeCarga.bar2 = Com<Image>("bar", telaDeCarga.canvas);
         var ouro = Com<GoldDisplayManager>("goldDisplay", hud);

@@ -253,7 +253,10 @@ public bool estaLutando;
 
         digimonSprite.gameObject.SetActive(false);
 
+        // Only a world battle has cards and cameras to wind down; a dungeon monster just dies.
+        if(estaLutando){
         BattleChipManager.script.desligaBattleChips();
+        }
 
         estaLutando=false;
 

@@ -99,3 +99,320 @@ public class DungeonTests : TesteDoJogo
         Assert.Empty(Engine.exceptions);
     }
 }
+
+public class DungeonRunTests : TesteDoJogo
+{
+    static string CenaAtiva { get { return SceneManager.GetActiveScene().name; } }
+    static GameObject Jogador { get { return StageManager.script.player; } }
+
+    /// <summary>From the stage select through the door of a stage.</summary>
+    static void Entra(string fase)
+    {
+        Cena.Registra();
+        SceneManager.LoadScene("stageSelect");
+        Engine.Step();
+        Engine.Step();
+        PlayerPrefs.SetInt(fase, 1);
+        Engine.Find(fase).transform.Find("door").GetComponent<PortaEntraMundo>().entraStage();
+        Engine.Run(1.5f);
+    }
+
+    static DoorScript PortaAberta(string tipo)
+    {
+        foreach (var porta in Engine.FindAll<DoorScript>()) if (porta.name.Contains(tipo)) return porta;
+        return null;
+    }
+
+    [Fact]
+    public void PortasLevamAQuatroSalasEAoChefe()
+    {
+        Random.InitState(1);
+        PlayerPrefs.SetInt("gold", 600);
+        PlayerPrefs.SetInt("ruby", 5);
+        Entra("granityCave");
+        Assert.Equal("granityCave", CenaAtiva);
+        Engine.Run(5.1f);
+        DoorScript facil = PortaAberta("easy");
+        Jogador.transform.position = facil.transform.position;
+        Engine.Step();
+        Assert.True(facil.button.activeSelf);
+        facil.entraEasyDoor();
+        Assert.Equal(1, DungeonManager.script.dungeonsCompletadas);
+        Assert.Equal(1, PlayerPrefs.GetInt("savedGame"));
+        Engine.Run(1.5f);
+        Assert.Equal("granityCave", CenaAtiva);
+        Assert.True(Engine.Find("MapManager").GetComponent<MapManager>().rooms[1].transform.Find("position").gameObject.activeSelf);
+
+        Engine.Run(5.1f);
+        PortaAberta("medium").entraMediumDoor();
+        Assert.Equal(2, DungeonManager.script.dificuldade);
+        Assert.Equal(100, PlayerPrefs.GetInt("gold"));
+        Engine.Run(6.6f);
+        PortaAberta("hard").entraHardDoor();
+        Assert.Equal(8, DungeonManager.script.dificuldade);
+        Assert.Equal(0, PlayerPrefs.GetInt("ruby"));
+        Engine.Run(6.6f);
+        PortaAberta("easy").entraEasyDoor();
+        Assert.Equal(4, DungeonManager.script.dungeonsCompletadas);
+        Engine.Run(6.6f);
+        var portas = Engine.FindAll<DoorScript>();
+        Assert.All(portas, p => Assert.Contains("easy", p.name));
+        portas[0].entraEasyDoor();
+        Engine.Run(1.5f);
+        Assert.Equal("granityCaveBoss", CenaAtiva);
+        Assert.Equal(1, DungeonManager.script.dificuldade);
+
+        GameObject saida = StageManager.script.transform.parent.Find("exitDoor").gameObject;
+        Assert.False(saida.activeSelf);
+        Engine.Find("boss").SetActive(false);
+        Assert.True(saida.activeSelf);
+        saida.GetComponent<DoorScript>().entraEasyDoor();
+        Engine.Run(1.5f);
+        Assert.Equal("stageSelect", CenaAtiva);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void OInfernoContaOsRecordes()
+    {
+        PlayerPrefs.SetInt("infernoRecord", 1);
+        Entra("infernoCave");
+        Engine.Run(5.1f);
+        Engine.FindAll<DoorScript>()[0].entraProxDungeon();
+        Assert.Equal(1, PlayerPrefs.GetInt("infernoRecordAtual"));
+        Assert.Equal(1, PlayerPrefs.GetInt("infernoRecord"));
+        Engine.Run(6.6f);
+        Assert.Equal("infernoCave", CenaAtiva);
+        Engine.FindAll<DoorScript>()[0].entraProxDungeon();
+        Assert.Equal(2, PlayerPrefs.GetInt("infernoRecord"));
+        Engine.Run(1.5f);
+
+        SceneManager.LoadScene("stageSelect");
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal("x2", Engine.Find("infernoRecord").GetComponent<RecordInferno>().quantidadePortas.text);
+        Assert.NotNull(Engine.Find("infernoPrizeBarrier"));
+        PlayerPrefs.SetInt("infernoRecord", 3);
+        SceneManager.LoadScene("stageSelect");
+        Engine.Step();
+        Engine.Step();
+        Assert.Null(Engine.Find("infernoPrizeBarrier"));
+
+        Entra("granityCave");
+        SceneManager.LoadScene("granityCaveBoss");
+        Engine.Step();
+        Engine.Step();
+        Engine.Find("creditsDoor").GetComponent<DoorScript>().entraCredits();
+        Assert.False(MainScript.script.canvasUI.activeSelf);
+        Engine.Run(1.5f);
+        Assert.Equal("credits", CenaAtiva);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void ColetasPagamOJogador()
+    {
+        Entra("granityCave");
+        Engine.Run(1);
+        Vector3 aqui = Jogador.transform.position;
+        StageManager.script.puxaCoinPool(aqui);
+        Engine.Step();
+        Assert.Equal(10, PlayerPrefs.GetInt("gold"));
+        Assert.True(GoldDisplayManager.script.canvas.activeSelf);
+        Engine.Run(0.55f);
+        Assert.Equal("6", GoldDisplayManager.script.goldTx.text);
+        Engine.Run(1);
+        Assert.Equal(10, GoldDisplayManager.script.quantidadeAtual);
+        Engine.Run(6);
+        Assert.False(GoldDisplayManager.script.canvas.activeSelf);
+
+        DungeonManager.script.dificuldade = 3;
+        int exp = PlayerStats.script.expAtual;
+        PlayerStats.script.expMax = 1000;
+        StageManager.script.criaExp(Jogador.transform.position);
+        Engine.Step();
+        Assert.InRange(PlayerStats.script.expAtual - exp, 14, 16);
+
+        GameObject Solta(string nome)
+        {
+            var item = Object.Instantiate(StageManager.script.transform.parent.Find("prefabs").Find(nome).gameObject, Jogador.transform.position, Quaternion.identity);
+            item.SetActive(true);
+            Engine.Step();
+            return item;
+        }
+        Solta("ruby");
+        Assert.Equal(1, PlayerPrefs.GetInt("ruby"));
+        Engine.Run(0.5f);
+        Assert.Equal("1", RubyDisplayManager.script.rubyTx.text);
+        Solta("soulCristal");
+        Assert.Equal(1, PlayerPrefs.GetInt("almaCristalizada"));
+        PlayerPrefs.SetInt("potion", 1);
+        Solta("potion");
+        Assert.Equal(1, PlayerPrefs.GetInt("potion"));
+        int nivel = PlayerStats.script.level;
+        Solta("wing");
+        Assert.Equal(1, PlayerPrefs.GetInt("wing"));
+        Assert.True(WingScript.script.wing1.activeSelf);
+        Solta("horn");
+        Assert.True(HornScript.script.horn3.activeSelf);
+        Assert.Equal(nivel + 2, PlayerStats.script.level);
+        Assert.False(Solta("wing").activeSelf);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void MonstrosEPerigosDasSalas()
+    {
+        Random.InitState(2);
+        Entra("granityCave");
+        Engine.Run(1);
+        foreach (var sala in Engine.FindAll<MonsterManager>())
+        {
+            int vivos = 0;
+            foreach (Transform m in sala.transform) if (m.gameObject.activeSelf) vivos++;
+            Assert.Equal(1, vivos);
+        }
+        var espinhos = Engine.FindAll<Spikes>()[0];
+        var stats = PlayerStats.script;
+        stats.invencivel = false;
+        int vida = stats.vidaAtual;
+        Jogador.GetComponent<Rigidbody2D>().isKinematic = true;
+        Jogador.transform.position = espinhos.transform.position;
+        Engine.Step();
+        Engine.Step();
+        Engine.Step();
+        Assert.True(stats.vidaAtual <= vida - 38);
+
+        var olho = Engine.FindAll<GolemEyeShot>()[0];
+        Jogador.transform.position = olho.transform.position + new Vector3(-3, 0, 0);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(olho.brilhoOlhos.activeSelf);
+        Engine.Run(1);
+        Assert.NotNull(olho.clone);
+        Assert.Equal(-1, olho.clone.GetComponent<ProjetilDirecao>().direcao.x, 3);
+
+        var monstro = Engine.FindAll<MonsterMoviment>()[0];
+        Assert.True(monstro.direcao == Vector3.left || monstro.direcao == Vector3.right);
+        monstro.fixo = true;
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, monstro.body.velocity.x);
+        Camera.main.transform.position = new Vector3(monstro.transform.position.x, monstro.transform.position.y, -10);
+        stats.animacaoLevel = true;
+        int ouro = PlayerPrefs.GetInt("chips");
+        Engine.Step();
+        Engine.Step();
+        Assert.False(monstro.gameObject.activeSelf);
+        Assert.True(PlayerPrefs.GetInt("chips") > ouro);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void GoblinRubiSorteioEMonstroSolto()
+    {
+        Random.InitState(5);
+        Entra("granityCave");
+        var goblin = Engine.FindAll<GoblinTesouro>();
+        Assert.InRange(goblin.Length, 0, 3);
+        var tiro = new GameObject("slash");
+        tiro.tag = "skill";
+        Cena.Caixa(tiro, 1, 1, true);
+        var um = Cena.Com<GoblinTesouro>("goblin2", StageManager.script.gameObject);
+        um.coinPref = new GameObject("coinDrop");
+        Cena.Caixa(um.gameObject, 1, 1, true);
+        Engine.Step();
+        um.gameObject.SetActive(true);
+        tiro.transform.position = um.transform.position;
+        Engine.Step();
+        Engine.Step();
+        Assert.NotNull(Engine.Find("coinDrop(Clone)"));
+
+        int guardados = 0;
+        for (int i = 0; i < 200; i++)
+        {
+            var rubi = new GameObject("ruby" + i);
+            rubi.AddComponent<ChanceDropRuby>();
+            Engine.Step();
+            if (rubi != null) guardados++;
+        }
+        Assert.InRange(guardados, 2, 25);
+
+        var drop = Cena.Com<DropItens>("dropper", StageManager.script.gameObject);
+        drop.item = new GameObject("drop");
+        drop.rate = 100;
+        drop.sorteia();
+        Assert.NotNull(Engine.Find("drop(Clone)"));
+
+        var solto = new GameObject("freed");
+        solto.SetActive(false);
+        var jaula = Cena.Com<InstanciaMonstroQuandoMorre>("cage", StageManager.script.gameObject);
+        jaula.transform.position = new Vector3(7, 3, 0);
+        jaula.alvo = solto;
+        jaula.gameObject.SetActive(false);
+        Assert.True(solto.activeSelf);
+        Assert.Equal(7, solto.transform.position.x);
+
+        var criador = Cena.Com<MonsterCriator>("spawner", StageManager.script.gameObject, false);
+        criador.quantidade = 3;
+        criador.gameObject.SetActive(true);
+        Engine.Run(0.5f);
+        Assert.Equal(0, criador.quantidade);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void APortaDaCuraEAOficina()
+    {
+        PlayerPrefs.SetInt("gold", 150);
+        Cena.Registra();
+        SceneManager.LoadScene("stageSelect");
+        Engine.Step();
+        Engine.Step();
+        var cura = Engine.Find("healDoor").GetComponent<PortaHeal>();
+        Engine.Find("player").transform.position = cura.transform.position;
+        Engine.Step();
+        Assert.True(cura.buttonHeal.activeSelf);
+        Assert.True(GoldDisplayManager.script.canvas.activeSelf);
+        PlayerStats.script.vidaAtual = 10;
+        cura.heal();
+        Assert.Equal(PlayerStats.script.vidaMax, PlayerStats.script.vidaAtual);
+        Assert.Equal(50, PlayerPrefs.GetInt("gold"));
+        PlayerStats.script.vidaAtual = 10;
+        cura.heal();
+        Assert.Equal(10, PlayerStats.script.vidaAtual);
+        Engine.Run(3.1f);
+        Assert.True(cura.podeComprar);
+
+        var oficina = Engine.Find("EquipManager").GetComponent<EquipManager>();
+        oficina.canvasEquip.SetActive(true);
+        var machado = oficina.canvasEquip.transform.Find("equipList").Find("woodenAxe").GetComponent<EquipItemScript>();
+        Assert.Equal("0/1", machado.textoCristal.text);
+        Assert.Equal(Color.red, machado.textoCristal.color);
+        PlayerPrefs.SetInt("almaCristalizada", 1);
+        PlayerPrefs.SetInt("carnePodre", 1);
+        PlayerPrefs.SetInt("venenoBrilhante", 1);
+        machado.tentaConstruir();
+        Assert.Equal(1, PlayerPrefs.GetInt("almaCristalizada"));
+        PlayerPrefs.SetInt("salivaAcida", 2);
+        Engine.Step();
+        machado.tentaConstruir();
+        Assert.Equal(1, PlayerPrefs.GetInt("woodenAxe"));
+        Assert.Equal(1, PlayerPrefs.GetInt("salivaAcida"));
+        Assert.True(machado.checkIcon.activeSelf);
+        Assert.Equal(Color.white, machado.iconPai.transform.GetChild(0).GetComponent<Image>().color);
+        Assert.Equal("1/1", machado.textoAcido.text);
+        Assert.Equal(Color.green, machado.textoAcido.color);
+
+        var arrasta = oficina.canvasEquip.transform.Find("dragArea").GetComponent<DragEquipButton>();
+        var lista = arrasta.paiEquipsRectTransform;
+        arrasta.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(0, 100) });
+        arrasta.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(0, 150) });
+        Assert.Equal(20, lista.anchoredPosition.y, 3);
+        arrasta.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(0, 50) });
+        arrasta.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(0, 0) });
+        Engine.Step();
+        Assert.Equal(0, lista.anchoredPosition.y, 3);
+        Assert.Empty(Engine.exceptions);
+    }
+}
