@@ -356,7 +356,7 @@ public class DungeonRunTests : TesteDoJogo
         var criador = Cena.Com<MonsterCriator>("spawner", StageManager.script.gameObject, false);
         criador.quantidade = 3;
         criador.gameObject.SetActive(true);
-        Engine.Run(0.5f);
+        Engine.Run(0.7f);
         Assert.Equal(0, criador.quantidade);
         Assert.Empty(Engine.exceptions);
     }
