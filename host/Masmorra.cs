@@ -24,6 +24,7 @@ public static class Masmorra
         Com<DungeonManager>("DungeonManager", null);
         GameObject fase = Objeto("Stage", null);
         GameObject jogador = Jogador(fase, new Vector3(5, -18, 0));
+        Habilidades(jogador, jogador.GetComponent<PlayerScript>());
         var stage = Com<StageManager>("StageManager", fase);
         stage.player = jogador;
         stage.coinPool = Objeto("coinPool", stage.gameObject);
@@ -45,6 +46,15 @@ public static class Masmorra
         Coleta<ItensBuild>(moldes, "potion").potion = true;
         Coleta<ItensBuild>(moldes, "wing").wing = true;
         Coleta<ItensBuild>(moldes, "horn").horn = true;
+        var aljava = Coleta<ArrowItemScript>(moldes, "arrow5");
+        aljava.quantidadeFlechas = 5;
+        stage.arrow5 = aljava.transform.parent.gameObject;
+        var elevador = Com<PlataformaElevador>("elevator", fase).gameObject.Em(30, -16);
+        elevador.tag = "ground";
+        Caixa(elevador, 3, 0.5f, false);
+        elevador.GetComponent<PlataformaElevador>().posFinal = Objeto("elevatorEnd", fase).Em(30, -12);
+        elevador.GetComponent<PlataformaElevador>().intervaloParado = 1;
+        elevador.GetComponent<PlataformaElevador>().intervaloAndando = 1;
 
         if (nome.EndsWith("Boss"))
         {
@@ -113,6 +123,64 @@ public static class Masmorra
         return jogador;
     }
 
+    /// <summary>The player's skills: the slash holder (slash, long slash, backstab, wing strike, wind
+    /// slash, in that order), the fire lance with its aim and inferno, the arrows, and the cast bar.</summary>
+    static void Habilidades(GameObject jogador, PlayerScript script)
+    {
+        var espada = Com<SlashSkillScript>("slashSkill", jogador);
+        foreach (var nome in new[] { "slash", "longSlash", "backstab", "wingStrike", "windSlash" })
+            Golpe(jogador, espada.gameObject, nome, 10, 0.3f);
+        espada.backStabPref = espada.transform.GetChild(2).gameObject;
+        var vento = espada.transform.GetChild(4).gameObject.AddComponent<ProjetilDirecao>();
+        vento.direcao = Vector3.right;
+        vento.velocidade = 0.3f;
+
+        script.canvasCastTime = Objeto("canvasCastTime", jogador, false);
+        Com<Image>("barraCastTime", script.canvasCastTime);
+        var nivel = Texto("levelSkill", script.canvasCastTime);
+        Com<Image>("skillIcon", script.canvasCastTime);
+        script.canvasCastTime.AddComponent<CastTimeScript>().levelSkillAtual = nivel.gameObject;
+
+        GameObject moldes = Objeto("skillPrefabs", jogador, false);
+        var fogo = jogador.AddComponent<FireLanceSkill>();
+        fogo.castTime = 0.5f;
+        fogo.coolDown = 2;
+        fogo.velocidadeTiro = 0.5f;
+        fogo.fireLancePref = Golpe(jogador, moldes, "fireLance", 15, 2);
+        fogo.fireLancePref.AddComponent<ProjetilDirecao>();
+        fogo.mira = Objeto("aim", moldes).Em(5, 0);
+        fogo.mira.AddComponent<MiraScript>();
+        fogo.buttonIconCooldown = Com<Image>("fireLanceButton", jogador).gameObject;
+        fogo.infernoPref = Com<InfernoSkill>("inferno", moldes).gameObject;
+        fogo.infernoPref.GetComponent<InfernoSkill>().damagePref = Golpe(jogador, fogo.infernoPref, "infernoArea", 0, 1.5f);
+
+        var flechas = jogador.AddComponent<ArrowSkill>();
+        flechas.quantidade = 10;
+        flechas.normalArrow = Golpe(jogador, moldes, "arrow", 8, 2);
+        flechas.fireArrow = Golpe(jogador, moldes, "fireArrow", 16, 2);
+        flechas.poisonArrow = Golpe(jogador, moldes, "poisonArrow", 4, 2);
+        foreach (var flecha in new[] { flechas.normalArrow, flechas.fireArrow, flechas.poisonArrow })
+        {
+            flecha.AddComponent<ProjetilDirecao>().direcao = Vector3.right;
+            flecha.GetComponent<ProjetilDirecao>().velocidade = 0.4f;
+        }
+        flechas.fireArrowAtivada = Objeto("fireArrowsOn", jogador, false);
+        Texto("arrowCount", jogador).gameObject.AddComponent<ContadorDeFlechas>().quantidadeTx = jogador.transform.Find("arrowCount").GetComponent<Text>();
+    }
+
+    /// <summary>A skill template of the player's: damage, its sound, and a short life once cloned.</summary>
+    static GameObject Golpe(GameObject dono, GameObject pai, string nome, int dano, float vida)
+    {
+        GameObject golpe = Objeto(nome, pai, false);
+        golpe.tag = "skill";
+        golpe.AddComponent<DamageSkillScript>().danoBaseSkill = dano;
+        golpe.GetComponent<DamageSkillScript>().quemAtirou = dono;
+        golpe.AddComponent<AudioSource>();
+        golpe.AddComponent<DestroiComTempo>().tempo = vida;
+        Caixa(golpe, 1, 1, true);
+        return golpe;
+    }
+
     public static void Chao(GameObject pai, float x, float y, float largura)
     {
         GameObject chao = Objeto("ground", pai).Em(x, y);
@@ -149,6 +217,25 @@ public static class Masmorra
         var arrasta = Com<DragEquipButton>("dragArea", equipamentos.canvasEquip);
         arrasta.paiEquipsRectTransform = (RectTransform)lista.transform;
         arrasta.velocidade = 20;
+    }
+
+    /// <summary>The skill tree: two tabs, each holding its panel, and a skill that needs wisdom 5.</summary>
+    public static void ArvoreDeHabilidades(GameObject pai)
+    {
+        var arvore = Com<GerenciadorDeSkills>("skillTree", pai);
+        arvore.skillPointsTx = Texto("skillPoints", arvore.gameObject);
+        var abas = new[] { Com<AbasSkillTree>("swordTab", arvore.gameObject), Com<AbasSkillTree>("fireTab", arvore.gameObject) };
+        var paineis = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            abas[i].gameObject.AddComponent<Image>();
+            abas[i].gameObject.AddComponent<AudioSource>();
+            paineis[i] = abas[i].queVaiAtivar = Objeto("panel", abas[i].gameObject, i == 0);
+        }
+        foreach (var aba in abas) aba.todosObjetos = paineis;
+        var habilidade = Com<SkillButton>("windSlashSkill", paineis[1]);
+        habilidade.wisdomNecessaria = 5;
+        habilidade.botao = habilidade.gameObject.AddComponent<Button>();
     }
 
     static GameObject Porta(GameObject pai, string nome, float x, float y)

@@ -68,6 +68,7 @@ public static class Menus
         recorde.quantidadePortas = Texto("count", recorde.gameObject);
         Com<BarreiraInfernoPrize>("infernoPrizeBarrier", fases).liberaEmQualRecord = 3;
         Masmorra.Oficina(fases);
+        Masmorra.ArvoreDeHabilidades(fases);
         Preenche(fases);
     }
 }

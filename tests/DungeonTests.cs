@@ -111,7 +111,7 @@ public class DungeonRunTests : TesteDoJogo
         Cena.Registra();
         SceneManager.LoadScene("stageSelect");
         Engine.Step();
-        Engine.Step();
+        Engine.Run(1.6f);
         PlayerPrefs.SetInt(fase, 1);
         Engine.Find(fase).transform.Find("door").GetComponent<PortaEntraMundo>().entraStage();
         Engine.Run(1.5f);
