@@ -10,23 +10,12 @@ public class BattleTests : TesteDoMundo
     /// <summary>The pet walks up to an enemy in the field, which the detector locks.</summary>
     static GameObject Trava(string nome)
     {
+        Inicia();
         VaiAoCampo();
         GameObject inimigo = Acha(nome);
         Pet.transform.position = inimigo.transform.position + new Vector3(-2, 0, 0);
         Engine.Step();
         return inimigo;
-    }
-
-    /// <summary>The pet steps on the city's teleporter and warps to the field.</summary>
-    static void VaiAoCampo()
-    {
-        Inicia();
-        Engine.Run(1.5f);
-        var teleporter = Acha("City").transform.Find("teleporter").GetComponent<Teleporter>();
-        Pet.transform.position = teleporter.transform.position;
-        Engine.Step();
-        teleporter.warpYes();
-        Engine.Run(2.4f);
     }
 
     static MonsterStats Luta(string nome)
@@ -335,6 +324,7 @@ public class BattleTests : TesteDoMundo
     [Fact]
     public void OBlocoClicadoLevaUmTiroEDaExp()
     {
+        Inicia();
         VaiAoCampo();
         var bloco = Acha("block");
         Pet.expMax = 1000;

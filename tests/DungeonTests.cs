@@ -5,14 +5,6 @@ using Xunit;
 
 public class DungeonTests : TesteDoJogo
 {
-    static void Carrega(string cena)
-    {
-        Cena.Registra();
-        SceneManager.LoadScene(cena);
-        Engine.Step();
-        Engine.Step();
-    }
-
     static GameObject Jogador { get { return StageManager.script != null ? StageManager.script.player : Engine.Find("player"); } }
     static string CenaAtiva { get { return SceneManager.GetActiveScene().name; } }
 
@@ -105,18 +97,6 @@ public class DungeonRunTests : TesteDoJogo
     static string CenaAtiva { get { return SceneManager.GetActiveScene().name; } }
     static GameObject Jogador { get { return StageManager.script.player; } }
 
-    /// <summary>From the stage select through the door of a stage.</summary>
-    static void Entra(string fase)
-    {
-        Cena.Registra();
-        SceneManager.LoadScene("stageSelect");
-        Engine.Step();
-        Engine.Run(1.6f);
-        PlayerPrefs.SetInt(fase, 1);
-        Engine.Find(fase).transform.Find("door").GetComponent<PortaEntraMundo>().entraStage();
-        Engine.Run(1.5f);
-    }
-
     static DoorScript PortaAberta(string tipo)
     {
         foreach (var porta in Engine.FindAll<DoorScript>()) if (porta.name.Contains(tipo)) return porta;
@@ -187,21 +167,15 @@ public class DungeonRunTests : TesteDoJogo
         Assert.Equal(2, PlayerPrefs.GetInt("infernoRecord"));
         Engine.Run(1.5f);
 
-        SceneManager.LoadScene("stageSelect");
-        Engine.Step();
-        Engine.Step();
+        Carrega("stageSelect");
         Assert.Equal("x2", Engine.Find("infernoRecord").GetComponent<RecordInferno>().quantidadePortas.text);
         Assert.NotNull(Engine.Find("infernoPrizeBarrier"));
         PlayerPrefs.SetInt("infernoRecord", 3);
-        SceneManager.LoadScene("stageSelect");
-        Engine.Step();
-        Engine.Step();
+        Carrega("stageSelect");
         Assert.Null(Engine.Find("infernoPrizeBarrier"));
 
         Entra("granityCave");
-        SceneManager.LoadScene("granityCaveBoss");
-        Engine.Step();
-        Engine.Step();
+        Carrega("granityCaveBoss");
         Engine.Find("creditsDoor").GetComponent<DoorScript>().entraCredits();
         Assert.False(MainScript.script.canvasUI.activeSelf);
         Engine.Run(1.5f);
@@ -365,10 +339,7 @@ public class DungeonRunTests : TesteDoJogo
     public void APortaDaCuraEAOficina()
     {
         PlayerPrefs.SetInt("gold", 150);
-        Cena.Registra();
-        SceneManager.LoadScene("stageSelect");
-        Engine.Step();
-        Engine.Step();
+        Carrega("stageSelect");
         var cura = Engine.Find("healDoor").GetComponent<PortaHeal>();
         Engine.Find("player").transform.position = cura.transform.position;
         Engine.Step();

@@ -204,12 +204,7 @@ public class EvolutionTests : TesteDoMundo
         Inicia();
         Assert.False(Acha("City").transform.Find("blueEgg").gameObject.activeSelf);
         PlayerPrefs.SetInt("playingMission", 1);
-        Engine.Run(1.5f);
-        var teleporter = Acha("City").transform.Find("teleporter").GetComponent<Teleporter>();
-        Pet.transform.position = teleporter.transform.position;
-        Engine.Step();
-        teleporter.warpYes();
-        Engine.Run(2.4f);
+        VaiAoCampo();
         Transform campo = Acha("Field").transform;
         Assert.Equal(Color.black, campo.Find("luzCrest").GetComponent<CrestBlocker>().barrier.GetComponent<SpriteRenderer>().color);
 

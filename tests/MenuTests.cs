@@ -5,14 +5,6 @@ using Xunit;
 
 public class MenuTests : TesteDoJogo
 {
-    static void Carrega(string cena)
-    {
-        Cena.Registra();
-        SceneManager.LoadScene(cena);
-        Engine.Step();
-        Engine.Step();
-    }
-
     static string CenaAtiva { get { return SceneManager.GetActiveScene().name; } }
 
     [Fact]

@@ -201,12 +201,7 @@ public class NavigationTests : TesteDoMundo
     public void OBlocoDoQuizPagaQuandoOsNoveCarimbosAcertam()
     {
         Inicia();
-        Engine.Run(1.5f);
-        var teleporter = TeleporterDaCidade;
-        Pet.transform.position = teleporter.transform.position;
-        Engine.Step();
-        teleporter.warpYes();
-        Engine.Run(2.4f);
+        VaiAoCampo();
         var bloco = Acha("quizBlock").GetComponent<QuizBlockScript>();
         Pet.transform.position = bloco.transform.position + new Vector3(0, -3, 0);
         Engine.Step();

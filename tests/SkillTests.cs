@@ -11,12 +11,8 @@ public class SkillTests : TesteDoJogo
 
     static void NaFase()
     {
-        Cena.Registra();
-        SceneManager.LoadScene("stageSelect");
-        Engine.Step();
-        Engine.Run(1.6f);
-        Engine.Find("granityCave").transform.Find("door").GetComponent<PortaEntraMundo>().entraStage();
-        Engine.Run(2.5f);
+        Entra("granityCave");
+        Engine.Run(1);
     }
 
     [Fact]
@@ -268,10 +264,7 @@ public class SkillTests : TesteDoJogo
     public void AArvoreDeHabilidades()
     {
         PlayerPrefs.SetInt("wisdomPoints", 3);
-        Cena.Registra();
-        SceneManager.LoadScene("stageSelect");
-        Engine.Step();
-        Engine.Step();
+        Carrega("stageSelect");
         PlayerStats.script.skillPoints = 4;
         Engine.Step();
         Assert.Equal("4", Engine.Find("skillPoints").GetComponent<Text>().text);

@@ -25,6 +25,25 @@ public abstract class TesteDoJogo : IDisposable
         File.Delete(prefs);
     }
 
+    /// <summary>Loads a scene and runs its first frame.</summary>
+    protected static void Carrega(string cena)
+    {
+        Cena.Registra();
+        UnityEngine.SceneManagement.SceneManager.LoadScene(cena);
+        Engine.Step();
+        Engine.Step();
+    }
+
+    /// <summary>From the stage select (after a moment there) through the door of a stage.</summary>
+    protected static void Entra(string fase)
+    {
+        Carrega("stageSelect");
+        Engine.Run(1.6f);
+        PlayerPrefs.SetInt(fase, 1);
+        Engine.Find(fase).transform.Find("door").GetComponent<PortaEntraMundo>().entraStage();
+        Engine.Run(1.5f);
+    }
+
     /// <summary>A child object of parent with one component, as a scene would hold it.</summary>
     protected static T Filho<T>(GameObject parent, string name) where T : Component
     {
@@ -50,10 +69,19 @@ public abstract class TesteDoMundo : TesteDoJogo
     /// <summary>Loads the world and lets it run 2 s, without tapping anything.</summary>
     protected static void CarregaMundo()
     {
-        Cena.Registra();
-        UnityEngine.SceneManagement.SceneManager.LoadScene("world");
-        Engine.Step();
+        Carrega("world");
         Engine.Run(2);
+    }
+
+    /// <summary>The pet steps on the city's teleporter and warps to the field.</summary>
+    protected static void VaiAoCampo()
+    {
+        Engine.Run(1.5f);
+        var teleporter = Acha("City").transform.Find("teleporter").GetComponent<Teleporter>();
+        Pet.transform.position = teleporter.transform.position;
+        Engine.Step();
+        teleporter.warpYes();
+        Engine.Run(2.4f);
     }
 
     /// <summary>An object under the persistent root, by name.</summary>
