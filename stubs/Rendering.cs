@@ -65,8 +65,5 @@ namespace UnityEngine
         public bool isPlaying;
         public int timesPlayed;
         public void Play() { isPlaying = true; timesPlayed++; }
-        public void Stop() { isPlaying = false; }
     }
-
-    public class Canvas : Behaviour { }
 }
