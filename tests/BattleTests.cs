@@ -302,6 +302,38 @@ public class BattleTests : TesteDoMundo
     }
 
     [Fact]
+    public void CadaCartaAplicaSeuEfeito()
+    {
+        PlayerPrefs.SetInt("chips", 100);
+        MonsterStats inimigo = Luta("dragonEnemy");
+        var cartas = BattleChipManager.script;
+        void Usa(tipoBattleChip tipo)
+        {
+            var carta = Object.Instantiate(cartas.chipsFree[0], cartas.slot1.transform).GetComponent<BattleChipScript>();
+            carta.tipo = tipo;
+            carta.gameObject.SetActive(true);
+            carta.useChip();
+        }
+        Usa(tipoBattleChip.powerChip);
+        Assert.Equal(5, Batalha.powerBonus);
+        Usa(tipoBattleChip.speedChip);
+        Assert.Equal(10, Pet.speedBonus);
+        Usa(tipoBattleChip.aimChip);
+        Assert.Equal(20, Batalha.luckBonus);
+        Usa(tipoBattleChip.levelChip);
+        Assert.Equal(2, Pet.level);
+
+        int vida = inimigo.vida;
+        var extra = Object.Instantiate(cartas.chips[1], cartas.slot2.transform).GetComponent<BattleChipScript>();
+        extra.gameObject.SetActive(true);
+        extra.useChip();
+        Assert.Equal(80, PlayerPrefs.GetInt("chips"));
+        Engine.Run(2.5f);
+        Assert.InRange(vida - inimigo.vida, 5 * 8, 5 * 12);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void EsquivarGastaEstaminaEEsconde()
     {
         Luta("dragonEnemy");
