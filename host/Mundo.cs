@@ -194,7 +194,6 @@ public static class Mundo
 
         // The egg screen: a base entry per egg line, opened over the first pet on a new save.
         controle.eggs = Objeto("eggs", hud, false);
-        GameObject red = Objeto("content", Objeto("redEggLine", Objeto("codex", hud), false));
         if (comPets)
         {
             Entrada(controle.eggs, redBaby, null, true, "");
@@ -221,10 +220,10 @@ public static class Mundo
         Com<PedraFilosofal>("philosopherStone", hud);
         Com<EnergyShield>("energyShield", hud);
         // Each line panel holds its entries in a "content" child: an evolution closes the panel.
-        GameObject codex = red.transform.parent.parent.gameObject;
-        hudManager.redEggLine = red.transform.parent.gameObject;
+        GameObject codex = Objeto("codex", hud);
+        hudManager.redEggLine = Objeto("redEggLine", codex, false);
         hudManager.blueEggLine = Objeto("blueEggLine", codex, false);
-        GameObject blue = Objeto("content", hudManager.blueEggLine);
+        GameObject red = Objeto("content", hudManager.redEggLine), blue = Objeto("content", hudManager.blueEggLine);
         if (comPets)
         {
             Entrada(red, redBaby, null, true, "");
