@@ -63,22 +63,25 @@ public static class Cena
 
     /// <summary>
     /// Fills each public reference that a builder left empty with a blank placeholder of its type,
-    /// as blank art, kept in an inactive child at the end of root. Arrays, lists and strings start
-    /// empty, as Unity serializes them.
+    /// as blank art, kept in an inactive child at the end of root; objects start switched off, as
+    /// effects a script switches on. The Texts, Sliders and Images of a script under tela stand on
+    /// that script's own object. Arrays, lists and strings start empty, as Unity serializes them.
     /// </summary>
-    public static void Preenche(GameObject raiz)
+    public static void Preenche(GameObject raiz, GameObject tela = null)
     {
         GameObject vazios = Objeto("placeholders", raiz, false);
+        var naTela = tela != null ? Descendentes(tela.transform).ToList() : new System.Collections.Generic.List<Transform>();
         foreach (Transform t in Descendentes(raiz.transform).ToList())
             foreach (var script in t.GetComponents<MonoBehaviour>())
             {
                 if (script.GetType().Assembly == typeof(GameObject).Assembly) continue;
+                if (naTela.Contains(t)) Mostra(script, t.gameObject);
                 foreach (var campo in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
                     if (campo.GetValue(script) != null || campo.IsDefined(typeof(HideInInspector)) || estadoDoJogo.Contains(campo.Name)) continue;
                     Type tipo = campo.FieldType;
                     object vazio = null;
-                    if (tipo == typeof(GameObject)) vazio = Objeto(campo.Name, vazios);
+                    if (tipo == typeof(GameObject)) vazio = Objeto(campo.Name, vazios, false);
                     else if (tipo == typeof(Sprite) || tipo == typeof(AudioClip)) vazio = Activator.CreateInstance(tipo);
                     else if (typeof(Component).IsAssignableFrom(tipo) && tipo.Assembly == typeof(GameObject).Assembly) vazio = Objeto(campo.Name, vazios).AddComponent(tipo);
                     else if (tipo.IsArray) vazio = Array.CreateInstance(tipo.GetElementType(), 0);
@@ -88,6 +91,14 @@ public static class Cena
                     if (vazio != null) campo.SetValue(script, vazio);
                 }
             }
+    }
+
+    /// <summary>Builds each Text, Slider and Image the script left empty on the screen that shows it.</summary>
+    public static void Mostra(MonoBehaviour script, GameObject tela)
+    {
+        foreach (var campo in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            if (campo.GetValue(script) == null && (typeof(Graphic).IsAssignableFrom(campo.FieldType) || campo.FieldType == typeof(Slider)))
+                campo.SetValue(script, Objeto(campo.Name, tela).AddComponent(campo.FieldType));
     }
 
     static System.Collections.Generic.IEnumerable<Transform> Descendentes(Transform t)

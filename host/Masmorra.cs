@@ -19,8 +19,7 @@ public static class Masmorra
     public static void Fase(string nome)
     {
         Com<EventSystem>("EventSystem", null);
-        Mundo.CameraQueSegue(new Vector3(5, -18, -10));
-        Mundo.Raiz(false);
+        Mundo.Raiz(false, Mundo.CameraQueSegue(new Vector3(5, -18, -10)));
         Com<DungeonManager>("DungeonManager", null);
         GameObject fase = Objeto("Stage", null);
         GameObject jogador = Jogador(fase, new Vector3(5, -18, 0));

@@ -50,8 +50,7 @@ public static class Menus
     public static void EscolhaDeFase()
     {
         Com<EventSystem>("EventSystem", null);
-        Mundo.CameraQueSegue(new Vector3(100, -2, -10));
-        Mundo.Raiz(false);
+        Mundo.Raiz(false, Mundo.CameraQueSegue(new Vector3(100, -2, -10)));
         Com<DungeonManager>("DungeonManager", null);
         GameObject fases = Com<SelectStageManager>("SelectStageManager", null).gameObject;
         Masmorra.Jogador(fases, new Vector3(0, 0, 0));

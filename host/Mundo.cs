@@ -4,40 +4,42 @@ using UnityEngine.UI;
 using static Cena;
 
 /// <summary>
-/// The "world" scene. Under the persistent root (MainScript) live the managers, the sectors, the
-/// pets and the HUD, so the stage scenes reach them too; the event system and the cameras stand
-/// beside it. MainScript's children start inactive: the first MainScript turns them on.
+/// The "world" scene. Under the persistent root (MainScript) live the cameras, the managers, the
+/// sectors, the pets and the HUD, so a reload of the world keeps them and the stage scenes reach
+/// them too; the event system stands beside it. MainScript's children start inactive: the first
+/// MainScript turns them on.
 /// </summary>
 public static class Mundo
 {
     public static void Constroi()
     {
         Com<EventSystem>("EventSystem", null);
-        Camera camera = CameraQueSegue(new Vector3(100, -2, -10));
-        Objeto("cameraFx", camera.gameObject);
-        Objeto("moveToMarker", camera.gameObject);
         Raiz();
     }
 
-    /// <summary>The main camera, which follows what it is given to follow.</summary>
-    public static Camera CameraQueSegue(Vector3 onde)
+    /// <summary>The main camera, which follows what it is given to follow, with the effect, the
+    /// move-to marker and the battle camera under it.</summary>
+    public static Camera CameraQueSegue(Vector3 onde, GameObject pai = null)
     {
-        var camera = Com<Camera>("Main Camera", null);
+        var camera = Com<Camera>("Main Camera", pai, pai == null);
         camera.tag = "MainCamera";
         camera.transform.position = onde;
         var seguir = camera.gameObject.AddComponent<CameraMoviment>();
         seguir.smoothX = seguir.smoothY = 0.1f;
+        Objeto("cameraFx", camera.gameObject);
+        Objeto("moveToMarker", camera.gameObject);
+        Com<Camera>("Battle Camera", camera.gameObject, false).gameObject.AddComponent<FollowMainPet>();
         return camera;
     }
 
-    /// <summary>The persistent root with everything under it, and the battle camera beside it. The
-    /// dungeon scenes' copy holds no pets: there the player stands in for the pet.</summary>
-    public static void Raiz(bool comPets = true)
+    /// <summary>The persistent root with everything under it. The dungeon scenes' copy holds no pets
+    /// (there the player stands in for the pet) and its scene's camera stands beside it.</summary>
+    public static void Raiz(bool comPets = true, Camera camera = null)
     {
-        var cameraBatalha = Com<Camera>("Battle Camera", null, false);
-        cameraBatalha.gameObject.AddComponent<FollowMainPet>();
         GameObject main = Objeto("MainScript", null);
         var mainScript = main.AddComponent<MainScript>();
+        if (camera == null) camera = CameraQueSegue(new Vector3(100, -2, -10), main);
+        var cameraBatalha = camera.transform.Find("Battle Camera").GetComponent<Camera>();
 
         GameObject managers = Objeto("Managers", main, false);
         GameObject setores = Objeto("Sectors", main, false);
@@ -90,6 +92,7 @@ public static class Mundo
 
         var pontos = Com<PointsManagerPool>("PointsManagerPool", managers);
         pontos.tamanhoPool = 10;
+        pontos.expColor = Color.yellow;
         pontos.pref = Objeto("floatingNumber", managers, false);
         pontos.pref.AddComponent<DanoFlutuante>();
         pontos.pref.AddComponent<DestroiComTempo>().desativa = true;
@@ -187,10 +190,13 @@ public static class Mundo
         controle.posBattleMid = Objeto("posBattleMid", sectorManager.battleSector.gameObject).Em(-3, -1);
         controle.possBattleBot = Objeto("posBattleBot", sectorManager.battleSector.gameObject).Em(-3, -2);
         // Prefabs the scripts clone and never switch on themselves stand active in an inactive holder.
-        controle.autoPilotButton = Objeto("autoPilotButton", Objeto("prefabs", managers, false));
+        GameObject prefabs = Objeto("prefabs", managers, false);
+        controle.autoPilotButton = Objeto("autoPilotButton", prefabs);
         controle.autoPilotButton.AddComponent<AutoPilot>();
         controle.buttonPressedSound = Com<AudioSource>("buttonSound", managers).gameObject;
-        controle.autoPilotTeleporter = Teleportador(Objeto("autoPilot", hud), "autoPilotTeleporter", campo, 0, telaWarp, telaAtivar).gameObject;
+        // The auto-pilot warps from the City, which its warp switches off; it is reached by its button, not walked on.
+        controle.autoPilotTeleporter = Teleportador(cidade.gameObject, "autoPilotTeleporter", campo, 0, telaWarp, telaAtivar).gameObject;
+        Object.Destroy(controle.autoPilotTeleporter.GetComponent<BoxCollider2D>());
 
         // The egg screen: a base entry per egg line, opened over the first pet on a new save.
         controle.eggs = Objeto("eggs", hud, false);
@@ -206,6 +212,7 @@ public static class Mundo
         // The codex: the egg-line panels of evolution entries, and how much of it is filled.
         var hudManager = Com<HudCanvasManager>("HudCanvasManager", hud);
         hudManager.statsScreen = Objeto("statsScreen", hud, false);
+        Mostra(hudManager, hudManager.statsScreen);
         hudManager.setAllTrainingPoints = Com<Toggle>("allPoints", hudManager.statsScreen);
         Com<StatsUpButton>("statsUp", hudManager.statsScreen).button = Objeto("button", hudManager.statsScreen);
         foreach (bool gosta in new[] { true, false })
@@ -257,14 +264,18 @@ public static class Mundo
         var mao = carinho.pinicoDragIcon.AddComponent<PetHandEffectArea>();
         mao.felicidadePref = Objeto("happinessPref", managers, false);
         mao.felicidadePref.tag = "felicidade";
+        mao.felicidadePref.AddComponent<DestroiComTempo>().tempo = 1;
         Caixa(mao.felicidadePref, 1, 1, true);
         var limpa = Com<CleanCocoIcon>("cleanIcon", hud, false);
         limpa.detector = Objeto("broomDetector", managers, false);
         limpa.detector.tag = "cleanBroom";
         Caixa(limpa.detector, 1, 1, true);
         limpa.detector.AddComponent<DestroiComTempo>().tempo = 0.2f;
+        // The clean button the main menu adds to its panel: held down, it shows the broom.
+        var botaoLimpa = Com<PetButtonDrag>("cleanButton", prefabs);
+        botaoLimpa.pinicoDragIcon = limpa.gameObject;
+        menuPrincipal.AddComponent<CleanButtonAdd>().cleanButton = botaoLimpa.gameObject;
         var andar = Com<MoveToButton>("moveToButton", hud, false);
-        andar.player = comPets ? redBaby.gameObject : null;
         andar.movingToIcon = Objeto("movingToIcon", managers, false);
         andar.movingToIcon.AddComponent<MoveToChecker>();
         Caixa(andar.movingToIcon, 0.5f, 0.5f, true);
@@ -277,8 +288,11 @@ public static class Mundo
             loja.comidaVendida = comida;
             loja.preco = 5;
         }
-        var presente = Com<TanemonGift>("gift", hud);
+        var presente = Com<TanemonGift>("gift", hud, false);
         presente.quantidadeRecebida = 3;
+        presente.tanemonGetPrize = Objeto("claimButton", presente.gameObject, false);
+        presente.tanemonTomorrow = Objeto("comeBackTomorrow", presente.gameObject, false);
+        Com<Button>("giftButton", hud).onClick.AddListener(() => presente.gameObject.SetActive(true));
         GameObject conquistas = Objeto("achievements", hud, false);
         foreach (var nome in new[] { "10days", "50days", "100days", "500days", "level50", "level150", "level300", "dragonKillsAchiev", "florestKillsAchiev" })
         {
@@ -317,6 +331,7 @@ public static class Mundo
         quiz.dificultySlider = Com<Slider>("difficulty", quiz.canvasMiniGame);
         quiz.dificultySlider.minValue = 0.5f;
         quiz.dificultySlider.maxValue = 2;
+        Mostra(quiz, quiz.canvasMiniGame);
 
         // What the dungeon run shows over any scene: loading, gold and rubies.
         var telaDeCarga = Com<LoadingScreen>("LoadingScreen", managers);
@@ -326,8 +341,8 @@ public static class Mundo
         ouro.goldTx = Texto("gold", ouro.gameObject);
         var rubis = Com<RubyDisplayManager>("rubyDisplay", hud);
         rubis.rubyTx = Texto("rubies", rubis.gameObject);
-        BatalhaHud(hud, cameraBatalha, pet, battleMenu);
-        Preenche(main);
+        BatalhaHud(hud, cameraBatalha, battleMenu);
+        Preenche(main, hud);
     }
 
     class PainelPet
@@ -449,7 +464,7 @@ public static class Mundo
         stats.vida = 30; stats.power = 2; stats.defense = 1; stats.speed = 1; stats.exp = 5; stats.level = 1;
         stats.skillsPai = Objeto("skills", inimigo);
         Tiro(stats.skillsPai, 3, -0.1f).GetComponent<ProjetilDirecao>().direcao = Vector3.left;
-        Objeto("Canvas", inimigo);
+        Mostra(stats, Objeto("Canvas", inimigo));
         stats.digimonSprite = Com<SpriteRenderer>("sprite", inimigo).gameObject;
     }
 
@@ -484,6 +499,7 @@ public static class Mundo
     {
         var botao = Com<FeedButtonDrag>(tipo + "Button", menu);
         botao.meatPref = Objeto(tipo + "Pref", menu, false);
+        botao.dragMeatIcon = Objeto(tipo + "DragIcon", menu, false);
         botao.meatPref.tag = "comida";
         botao.meatPref.AddComponent<ItemStats>().tipoComida = tipo;
         Caixa(botao.meatPref, 1, 1, true);
@@ -499,7 +515,7 @@ public static class Mundo
     }
 
     /// <summary>The battle HUD: the card manager, the modes, the dodge and the item display.</summary>
-    static void BatalhaHud(GameObject hud, Camera cameraBatalha, PetsDoMundo pets, GameObject battleMenu)
+    static void BatalhaHud(GameObject hud, Camera cameraBatalha, GameObject battleMenu)
     {
         GameObject batalha = Objeto("battleHud", hud);
         var cartas = Com<BattleChipManager>("BattleChipManager", batalha);
@@ -520,9 +536,7 @@ public static class Mundo
         GameObject mira = Objeto("aim", cartas.aimPointer);
         Objeto("start", mira);
         Objeto("end", mira).Em(1, 0);
-        var modo = Com<BattleMode>("BattleMode", battleMenu);
-        modo.digimon = pets.controle.numemonPet;
-        Objeto("Image", modo.gameObject, false);
+        Objeto("Image", Com<BattleMode>("BattleMode", battleMenu).gameObject, false);
         var esquiva = Com<DogdeManager>("DogdeManager", batalha);
         esquiva.staminaSlider = Barra("staminaBar", batalha, 100);
         esquiva.dodgeButton = Com<DodgeButton>("dodgeButton", batalha, false).gameObject;

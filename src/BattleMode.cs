@@ -28,6 +28,7 @@ public class BattleMode : MonoBehaviour {
 	}
 
 	void OnEnable(){
+			digimon = MainPetControler.script.petAtivo;
 			// Each enable starts a battle in normal mode. ativaNormalMode already starts the label
 			// coroutine, so enabling runs it twice.
 			ativaNormalMode ();

@@ -32,7 +32,7 @@ public class MoveToButton : MonoBehaviour,IPointerUpHandler
         
     GameObject clone=Instantiate(movingToIcon.gameObject,Camera.main.ScreenToWorldPoint(data.position),Quaternion.identity);
 
-    clone.GetComponent<MoveToChecker>().player=player;
+    clone.GetComponent<MoveToChecker>().player=MainPetControler.script.petAtivo;
     // z is forced to -180 because ScreenToWorldPoint returns the camera's depth.
     clone.transform.position=new Vector3(clone.transform.position.x,clone.transform.position.y,-180);
     clone.SetActive(true);

@@ -7,10 +7,16 @@ public class BattleTests : TesteDoMundo
     static BattleScript Batalha { get { return Pet.GetComponent<BattleScript>(); } }
     static DetectorDeInimigo Detector { get { return Batalha.detectorInimigo.GetComponent<DetectorDeInimigo>(); } }
 
-    /// <summary>The pet walks up to an enemy in the field, which the detector locks.</summary>
-    static GameObject Trava(string nome)
+    /// <summary>The pet walks up to an enemy in the field, which the detector locks; with idaEVolta
+    /// it has been to the field and back to the city (a reload of the world) first.</summary>
+    static GameObject Trava(string nome, bool idaEVolta = false)
     {
         Inicia();
+        if (idaEVolta)
+        {
+            VaiAoCampo();
+            VoltaACidade();
+        }
         VaiAoCampo();
         GameObject inimigo = Acha(nome);
         Pet.transform.position = inimigo.transform.position + new Vector3(-2, 0, 0);
@@ -18,9 +24,9 @@ public class BattleTests : TesteDoMundo
         return inimigo;
     }
 
-    static MonsterStats Luta(string nome)
+    static MonsterStats Luta(string nome, bool idaEVolta = false)
     {
-        var inimigo = Trava(nome).GetComponent<MonsterStats>();
+        var inimigo = Trava(nome, idaEVolta).GetComponent<MonsterStats>();
         Batalha.iniciaBatalha();
         Engine.Run(0.9f);
         return inimigo;
@@ -114,8 +120,7 @@ public class BattleTests : TesteDoMundo
     [Fact]
     public void VencerPagaExpChipsEVoltaAoCampo()
     {
-        MonsterStats inimigo = Luta("dragonEnemy");
-        Vector3 ondeEstava = inimigo.transform.position;
+        MonsterStats inimigo = Luta("dragonEnemy", true);
         PlayerPrefs.SetInt("playingMission", 1);
         Pet.expMax = 10000;
         inimigo.vida = 1;
@@ -134,16 +139,18 @@ public class BattleTests : TesteDoMundo
         Assert.Null(Detector.inimigoLocked);
         Engine.Run(1);
         Assert.NotNull(Engine.Find("chipGainedLabel(Clone)"));
-        Assert.Equal("+ 315 exp", MonsterNumero());
+        Assert.Equal("+ 315 exp", MonsterNumero().text);
+        Assert.True(MonsterNumero().color.a > 0);
+        Assert.True(((Vector2)Camera.main.transform.position - (Vector2)Pet.transform.position).magnitude < 0.1f);
         Assert.Empty(Engine.exceptions);
     }
 
-    static string MonsterNumero()
+    static Text MonsterNumero()
     {
         foreach (var n in PointsManagerPool.script.pool)
         {
-            var texto = n.transform.GetChild(0).GetChild(0).GetComponent<PointsEffectAnimation>().texto.text;
-            if (texto.EndsWith("exp")) return texto;
+            var texto = n.transform.GetChild(0).GetChild(0).GetComponent<PointsEffectAnimation>().texto;
+            if (texto.text.EndsWith("exp")) return texto;
         }
         return null;
     }
@@ -238,6 +245,7 @@ public class BattleTests : TesteDoMundo
     {
         Luta("dragonEnemy");
         var modo = Acha("BattleMode").GetComponent<BattleMode>();
+        Assert.Same(Pet.gameObject, modo.digimon);
         Assert.Equal("normal", PlayerPrefs.GetString("battleMode"));
         modo.ativaPowerMode();
         Assert.Equal("power", PlayerPrefs.GetString("battleMode"));

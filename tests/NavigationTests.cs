@@ -127,19 +127,25 @@ public class NavigationTests : TesteDoMundo
         PlayerPrefs.SetInt("blueEgg", 1);
         Inicia();
         Transform painel = Acha("pinicoButton").transform.parent;
-        Assert.Equal(4, painel.childCount);
-        var piloto = painel.GetChild(2).GetComponent<AutoPilot>();
+        Assert.Equal(5, painel.childCount);
+        var piloto = painel.GetChild(3).GetComponent<AutoPilot>();
         Assert.True(piloto.gameObject.activeSelf);
         painel.gameObject.SetActive(false);
         painel.gameObject.SetActive(true);
-        Assert.Equal(4, painel.childCount);
+        Assert.Equal(5, painel.childCount);
 
         Engine.Run(1.5f);
-        piloto.OnPointerDown(null);
-        Engine.Run(0.9f);
-        Assert.True(Acha("Field").activeSelf);
-        Assert.Equal(Acha("Field").GetComponent<SectorScript>().posInicialSector.transform.position, Pet.transform.position);
-        Assert.Equal(0, PlayerPrefs.GetInt("sectorSaved"));
+        for (int vez = 0; vez < 2; vez++)
+        {
+            piloto.OnPointerDown(null);
+            Engine.Run(0.9f);
+            Assert.True(Acha("Field").activeSelf);
+            Assert.False(Acha("City").activeSelf);
+            Assert.Equal(Acha("Field").GetComponent<SectorScript>().posInicialSector.transform.position, Pet.transform.position);
+            Assert.Equal(0, PlayerPrefs.GetInt("sectorSaved"));
+            VoltaACidade();
+            Assert.True(Acha("City").activeSelf);
+        }
         Assert.Empty(Engine.exceptions);
     }
 
@@ -149,7 +155,7 @@ public class NavigationTests : TesteDoMundo
         Inicia();
         Engine.Step();
         Transform painel = Acha("pinicoButton").transform.parent;
-        Assert.False(painel.GetChild(2).gameObject.activeSelf);
+        Assert.False(painel.GetChild(3).gameObject.activeSelf);
         Assert.False(Acha("City").transform.Find("greenTeleporter").gameObject.activeSelf);
         Engine.Quit();
         Engine.Reset();
@@ -164,6 +170,9 @@ public class NavigationTests : TesteDoMundo
     public void TocarNoChaoLevaOPetAte()
     {
         Inicia();
+        Vector3 ondeEstava = Pet.transform.position;
+        MainPetControler.script.selectPet(Acha("blueBaby"));
+        Pet.transform.position = ondeEstava;
         Engine.Run(1);
         var andar = Acha("moveToButton").GetComponent<MoveToButton>();
         andar.gameObject.SetActive(true);

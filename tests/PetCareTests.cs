@@ -166,9 +166,10 @@ public class PetCareTests : TesteDoMundo
         Pet.StartCoroutine("pedePenico");
         Engine.Run(24.1f);
         GameObject coco = Engine.Find("coco(Clone)");
-        var vassoura = Acha("cleanIcon");
-        vassoura.transform.position = Toque(coco.transform.position).position;
-        vassoura.SetActive(true);
+        var limpar = Acha("cleanButton(Clone)").GetComponent<PetButtonDrag>();
+        Assert.Same(Acha("pinicoButton").transform.parent, limpar.transform.parent);
+        limpar.OnPointerDown(Toque(coco.transform.position));
+        Assert.True(Acha("cleanIcon").activeSelf);
         Engine.Run(0.6f);
         Assert.Equal(20, PlayerPrefs.GetInt("chips"));
         Assert.Equal("+20", Engine.Find("chipGainedLabel(Clone)").GetComponent<itemGainedLabel>().quantidade.text);
@@ -190,6 +191,7 @@ public class PetCareTests : TesteDoMundo
         Arrasta(carne, Pet.transform.position);
         Assert.Equal(1, PlayerPrefs.GetInt("meat"));
         Assert.Equal("x1", carne.quantidadeTx.text);
+        Assert.True(carne.quantidadeTx.gameObject.activeInHierarchy);
         Engine.Run(0.1f);
         Assert.InRange(Pet.fome, 500 + 161, 500 + 180);
         Assert.Equal(575, Pet.felicidade);
@@ -248,6 +250,12 @@ public class PetCareTests : TesteDoMundo
         Assert.Equal(Pet.felicidade, PlayerPrefs.GetInt("felicidade"));
         carinho.OnPointerUp(Toque(Pet.transform.position));
         Assert.False(carinho.pinicoDragIcon.activeSelf);
+        carinho.OnPointerDown(Toque(Pet.transform.position + new Vector3(5, 0, 0)));
+        Engine.Run(2.1f);
+        GameObject felicidade = Engine.Find("happinessPref(Clone)");
+        Assert.NotNull(felicidade);
+        Engine.Run(1);
+        Assert.True(felicidade == null);
         Assert.Empty(Engine.exceptions);
     }
 
@@ -332,6 +340,8 @@ public class PetCareTests : TesteDoMundo
         Acha("statsButton").GetComponent<StatsScreenButton>().OnPointerUp(Toque(Vector3.zero));
         var hud = HudCanvasManager.script;
         Assert.True(hud.statsScreen.activeSelf);
+        Assert.Same(hud.statsScreen.transform, hud.powerTxt.transform.parent);
+        Assert.True(hud.evoStageTxt.gameObject.activeInHierarchy);
         Assert.False(Pet.menuPrincipal.activeSelf);
         Assert.Equal("1", hud.powerTxt.text);
         Assert.Equal("training", hud.evoStageTxt.text);

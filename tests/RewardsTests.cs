@@ -115,8 +115,14 @@ public class RewardsTests : TesteDoMundo
     [Fact]
     public void OPresenteDaCarneUmaVezPorDia()
     {
+        PlayerPrefs.SetInt("diaAtual", 3);
         Inicia();
-        var presente = TanemonGift.script;
+        TanemonGift Abre()
+        {
+            Acha("giftButton").GetComponent<Button>().onClick.Invoke();
+            return Acha("gift").GetComponent<TanemonGift>();
+        }
+        var presente = Abre();
         Assert.True(presente.tanemonGetPrize.activeSelf);
         presente.getMeatPrize();
         Assert.Equal(3, PlayerPrefs.GetInt("meat"));
@@ -124,10 +130,14 @@ public class RewardsTests : TesteDoMundo
         Assert.False(presente.tanemonGetPrize.activeSelf);
         presente.getMeatPrize();
         Assert.Equal(3, PlayerPrefs.GetInt("meat"));
-        presente.gameObject.SetActive(false);
-        presente.gameObject.SetActive(true);
-        Assert.True(presente.tanemonTomorrow.activeSelf);
 
+        Engine.Quit();
+        Engine.Reset();
+        Inicia();
+        presente = Abre();
+        Assert.True(presente.tanemonTomorrow.activeSelf);
+        Assert.False(presente.tanemonGetPrize.activeSelf);
+        Engine.Run(2.1f);
         TimeControler.script.horaAtual = 359;
         Engine.Run(0.8f);
         Assert.True(presente.tanemonGetPrize.activeSelf);

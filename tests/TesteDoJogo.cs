@@ -84,6 +84,17 @@ public abstract class TesteDoMundo : TesteDoJogo
         Engine.Run(2.4f);
     }
 
+    /// <summary>The pet steps on the field's teleporter and warps back to the city, which reloads the world.</summary>
+    protected static void VoltaACidade()
+    {
+        Engine.Run(1.5f);
+        var volta = Acha("Field").transform.Find("teleporter").GetComponent<Teleporter>();
+        Pet.transform.position = volta.transform.position;
+        Engine.Step();
+        volta.warpYes();
+        Engine.Run(2.5f);
+    }
+
     /// <summary>An object under the persistent root, by name.</summary>
     protected static GameObject Acha(string nome)
     {
