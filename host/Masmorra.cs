@@ -62,18 +62,32 @@ public static class Masmorra
             saida.SetActive(false);
             GameObject chefe = Monstro(fase, "boss", 20, -19);
             chefe.AddComponent<BossMonster>().porta = saida;
+            var tiroChefe = Com<GolemBossShot>("bossEyes", chefe);
+            Caixa(tiroChefe.gameObject, 20, 4, true);
+            tiroChefe.brilhoOlhos = Objeto("glow", tiroChefe.gameObject, false);
+            tiroChefe.intervaloTiro = 1;
+            tiroChefe.tiroPref = Objeto("bossShot", tiroChefe.gameObject, false);
+            var direcao = tiroChefe.tiroPref.AddComponent<ProjetilDirecao>();
+            direcao.velocidade = 0.2f;
+            direcao.direcao = Vector3.left;
             Com<DoorScript>("creditsDoor", fase).gameObject.Em(40, -19);
         }
         else
         {
             var cenarios = Com<ScenarioManager>("ScenarioManager", fase);
-            Cenario(cenarios.gameObject, "scenarioA");
-            Cenario(cenarios.gameObject, "scenarioB");
+            Cenario(cenarios.gameObject, "scenarioA", stage.coin);
+            Cenario(cenarios.gameObject, "scenarioB", stage.coin);
             var mapa = Com<MapManager>("MapManager", fase);
             mapa.DungManager = Objeto("DungeonManagerPref", moldes);
             mapa.DungManager.AddComponent<DungeonManager>();
             mapa.rooms = new GameObject[5];
             for (int i = 0; i < 5; i++) Objeto("position", mapa.rooms[i] = Objeto("room" + i, mapa.gameObject));
+        }
+        if (nome == "infernoCave")
+        {
+            var corrida = Com<RecordInferno>("infernoRun", fase);
+            corrida.quantidadeAtual = true;
+            corrida.quantidadePortas = Texto("count", corrida.gameObject);
         }
         Preenche(fase);
     }
@@ -275,8 +289,10 @@ public static class Masmorra
         return monstro;
     }
 
-    /// <summary>A room template: ground, three doors (easy, medium, hard), the monsters and the hazards.</summary>
-    static void Cenario(GameObject pai, string nome)
+    /// <summary>A room template: ground, three doors (easy, medium, hard), the monsters (the slime
+    /// sets a bat free where it dies), a ruby that stays 5% of the time, the hazards and the goblin
+    /// that drops the stage's coin.</summary>
+    static void Cenario(GameObject pai, string nome, GameObject moeda)
     {
         GameObject cenario = Objeto(nome, pai);
         Chao(cenario, 30, 1, 70);
@@ -287,7 +303,10 @@ public static class Masmorra
         Porta(script.doors, "hardDoor", 64, 3);
         GameObject monstros = Objeto("monsters", cenario);
         monstros.AddComponent<MonsterManager>();
-        Monstro(monstros, "slime", 20, 3);
+        GameObject solto = Monstro(cenario, "freedBat", 20, 3);
+        solto.GetComponent<MonsterMoviment>().terrestre = false;
+        solto.SetActive(false);
+        Monstro(monstros, "slime", 20, 3).AddComponent<InstanciaMonstroQuandoMorre>().alvo = solto;
         Monstro(monstros, "bat", 25, 3).GetComponent<MonsterMoviment>().terrestre = false;
         GameObject espinhos = Com<Spikes>("spikes", cenario).gameObject.Em(40, 2);
         Caixa(espinhos, 2, 1, true);
@@ -300,5 +319,10 @@ public static class Masmorra
         var goblin = Com<GoblinTesouro>("goblin", cenario);
         goblin.gameObject.Em(45, 3);
         Caixa(goblin.gameObject, 1, 1, true);
+        goblin.coinPref = moeda;
+        var rubi = Coleta<RubyScript>(cenario, "ruby");
+        rubi.quantidadeRuby = 1;
+        rubi.transform.parent.gameObject.AddComponent<ChanceDropRuby>();
+        rubi.transform.parent.gameObject.Em(35, 3).SetActive(true);
     }
 }

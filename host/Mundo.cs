@@ -129,6 +129,9 @@ public static class Mundo
         Setor(setores, "Market", 2, nomeSetor, nomeMundo);
         sectorManager.battleSector = Setor(setores, "Battle", 3, nomeSetor, nomeMundo);
         sectorManager.battleSector.musicSector = musica.somBattle;
+        // The dungeon's copy has no world to move the pet in: its sectors stand still, so the
+        // player stays where its stage puts it.
+        if (!comPets) foreach (Transform setor in setores.transform) setor.GetComponent<SectorScript>().enabled = false;
         GameObject telaWarp = Objeto("warpDecideScreen", hud, false);
         telaWarp.AddComponent<WarpDecideScreen>().imageSectorsParent = Objeto("sectorImages", telaWarp);
         GameObject telaAtivar = Objeto("activateTeleporterScreen", hud, false);

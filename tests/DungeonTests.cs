@@ -20,8 +20,10 @@ public class DungeonTests : TesteDoJogo
         Carrega("stageSelect");
         Assert.Equal(1, PlayerPrefs.GetInt("granityCave"));
         var gelo = PortaDe("iceCave");
-        Jogador.transform.position = gelo.transform.position;
-        Engine.Step();
+        Engine.Run(3);
+        ButtonsManager.script.apertaBotaoDireito();
+        Engine.Run(2);
+        ButtonsManager.script.botaoMovimentoSoltado();
         Assert.True(gelo.imagemFase.activeSelf);
         Assert.True(GoldDisplayManager.script.canvas.activeSelf);
         Assert.Equal("x 500", gelo.buttonUnlock.transform.GetChild(1).GetComponent<Text>().text);
@@ -142,6 +144,20 @@ public class DungeonRunTests : TesteDoJogo
         Assert.Equal("granityCaveBoss", CenaAtiva);
         Assert.Equal(1, DungeonManager.script.dificuldade);
 
+        var olhos = Engine.FindAll<GolemBossShot>()[0];
+        Jogador.transform.position = olhos.transform.position + new Vector3(-6, 0, 0);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(olhos.brilhoOlhos.activeSelf);
+        Assert.Null(olhos.clone);
+        Engine.Run(1.05f);
+        GameObject tiro = olhos.clone;
+        Assert.NotNull(tiro);
+        Engine.Run(2.5f);
+        Assert.Same(tiro, olhos.clone);
+        Engine.Run(1);
+        Assert.NotSame(tiro, olhos.clone);
+
         GameObject saida = StageManager.script.transform.parent.Find("exitDoor").gameObject;
         Assert.False(saida.activeSelf);
         Engine.Find("boss").SetActive(false);
@@ -163,6 +179,7 @@ public class DungeonRunTests : TesteDoJogo
         Assert.Equal(1, PlayerPrefs.GetInt("infernoRecord"));
         Engine.Run(6.6f);
         Assert.Equal("infernoCave", CenaAtiva);
+        Assert.Equal("x1", Engine.Find("infernoRun").GetComponent<RecordInferno>().quantidadePortas.text);
         Engine.FindAll<DoorScript>()[0].entraProxDungeon();
         Assert.Equal(2, PlayerPrefs.GetInt("infernoRecord"));
         Engine.Run(1.5f);
@@ -287,28 +304,21 @@ public class DungeonRunTests : TesteDoJogo
     {
         Random.InitState(5);
         Entra("granityCave");
-        var goblin = Engine.FindAll<GoblinTesouro>();
-        Assert.InRange(goblin.Length, 0, 3);
-        var tiro = new GameObject("slash");
-        tiro.tag = "skill";
-        Cena.Caixa(tiro, 1, 1, true);
-        var um = Cena.Com<GoblinTesouro>("goblin2", StageManager.script.gameObject);
-        um.coinPref = new GameObject("coinDrop");
-        Cena.Caixa(um.gameObject, 1, 1, true);
-        Engine.Step();
-        um.gameObject.SetActive(true);
-        tiro.transform.position = um.transform.position;
-        Engine.Step();
-        Engine.Step();
-        Assert.NotNull(Engine.Find("coinDrop(Clone)"));
+        Engine.Run(1);
+        var goblin = Engine.FindAll<GoblinTesouro>()[0];
+        Jogador.transform.position = goblin.transform.position + new Vector3(-0.5f, 0, 0);
+        ButtonsManager.script.apertaBotaoSlash();
+        Engine.Run(0.5f);
+        Assert.True(PlayerPrefs.GetInt("gold") > 0);
 
+        GameObject rubi = Engine.FindAll<ChanceDropRuby>()[0].gameObject;
         int guardados = 0;
         for (int i = 0; i < 200; i++)
         {
-            var rubi = new GameObject("ruby" + i);
-            rubi.AddComponent<ChanceDropRuby>();
+            var copia = Object.Instantiate(rubi, new Vector3(-100, 0, 0), Quaternion.identity);
             Engine.Step();
-            if (rubi != null) guardados++;
+            if (copia != null) guardados++;
+            Object.Destroy(copia);
         }
         Assert.InRange(guardados, 2, 25);
 
@@ -318,14 +328,12 @@ public class DungeonRunTests : TesteDoJogo
         drop.sorteia();
         Assert.NotNull(Engine.Find("drop(Clone)"));
 
-        var solto = new GameObject("freed");
-        solto.SetActive(false);
-        var jaula = Cena.Com<InstanciaMonstroQuandoMorre>("cage", StageManager.script.gameObject);
-        jaula.transform.position = new Vector3(7, 3, 0);
-        jaula.alvo = solto;
-        jaula.gameObject.SetActive(false);
-        Assert.True(solto.activeSelf);
-        Assert.Equal(7, solto.transform.position.x);
+        var jaula = Engine.FindAll<InstanciaMonstroQuandoMorre>()[0];
+        Assert.False(jaula.alvo.activeSelf);
+        jaula.GetComponent<MonsterStats>().morreu();
+        Engine.Step();
+        Assert.True(jaula.alvo.activeSelf);
+        Assert.Equal(jaula.transform.position.x, jaula.alvo.transform.position.x);
 
         var criador = Cena.Com<MonsterCriator>("spawner", StageManager.script.gameObject, false);
         criador.quantidade = 3;
