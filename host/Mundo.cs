@@ -157,6 +157,7 @@ public static class Mundo
         Caixa(barreira.barrier, 4, 1, false);
         GameObject bloco = Com<DestroyBlockScript>("block", campo.gameObject).gameObject.Em(0, -8);
         Caixa(bloco, 1, 1, false);
+        Caixa(Com<EggsScript>("egg", campo.gameObject).gameObject.Em(-6, -5), 1, 1, true);
 
         // The pets: two egg lines, the blue one locked behind its egg, and the numemon pet.
         GameObject pinico = Objeto("pinicoPref", managers, false);

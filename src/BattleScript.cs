@@ -474,7 +474,6 @@ public class BattleScript : MonoBehaviour {
         {
             penalidade();
         }
-		returnHud ();
 
         BattleChipManager.script.desligaBattleChips();
 

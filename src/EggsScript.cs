@@ -21,6 +21,11 @@ public class EggsScript : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-
+        if (col.gameObject.tag == "Player")
+        {
+            PlayerPrefs.SetInt("eggs" + gameObject.GetInstanceID().ToString(), 1);
+            PlayerPrefs.SetInt("eggs", PlayerPrefs.GetInt("eggs") + 1);
+            gameObject.SetActive(false);
+        }
     }
 }

@@ -409,6 +409,8 @@ public class PlayerStats : MonoBehaviour
         {
             danoAtual = Mathf.RoundToInt( danoAtual * 2f );
         }
+        //Calculo de dano crit
+        danoAtual = calculaCrit( danoAtual );
         // With the hope crest, a hit that would kill leaves the pet at 1 HP instead. This does not
         // apply when HP is already 1.
         if ( PlayerPrefs.GetInt( "esperancaCrest" ) > 0 )
@@ -419,9 +421,6 @@ public class PlayerStats : MonoBehaviour
                 danoAtual = 0;
             }
         }
-
-        //Calculo de dano crit
-        danoAtual = calculaCrit( danoAtual );
         vidaAtual -= danoAtual;
         // At 0 HP the pet dies. The damage popup is still created afterwards for the killing hit.
         if ( vidaAtual <= 0 )

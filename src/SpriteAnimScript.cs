@@ -79,11 +79,12 @@ public class SpriteAnimScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops on frame 0; the running coroutine exits after its current wait.
+    /// Stops on frame 0 at once, ending the running coroutine.
     /// </summary>
     public void ficaParado()
     {
         rodando = false;
+        StopCoroutine("trocaSprite");
         if (!useUIImages)
         {
             gameObject.GetComponent<SpriteRenderer>().sprite = sprites[0];

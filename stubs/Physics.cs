@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D physics, kept plain: Rigidbody2D integrates velocity and gravity each fixed
 // step and a dynamic solid box stops on solid static boxes; overlapping boxes where one is a trigger send
-// OnTriggerEnter2D / Stay2D / Exit2D to the scripts of both objects; Linecast against a layer mask.
+// OnTriggerEnter2D / Stay2D / Exit2D to the scripts of both objects, Exit2D at once when one is switched
+// off; Linecast against a layer mask.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -102,8 +103,19 @@ namespace UnityEngine
                 contacts.Remove(pair);
                 Notify(pair, "OnTriggerExit2D");
             }
-            foreach (var pair in now)
+            // A pair whose object a message of this step switched off has ended already.
+            foreach (var pair in now.Where(p => p.Item1.Live && p.Item2.Live))
                 Notify(pair, contacts.Add(pair) ? "OnTriggerEnter2D" : "OnTriggerStay2D");
+        }
+
+        /// <summary>Switching an object off ends its contacts at once, with their exit messages.</summary>
+        internal static void EndContacts(GameObject go)
+        {
+            foreach (var pair in contacts.Where(p => p.Item1.gameObject == go || p.Item2.gameObject == go).ToList())
+            {
+                contacts.Remove(pair);
+                Notify(pair, "OnTriggerExit2D");
+            }
         }
 
         static void Move(Rigidbody2D body, Collider2D box, List<Collider2D> solids, Vector3 step, bool horizontal)

@@ -190,10 +190,12 @@ public class BattleTests : TesteDoMundo
 
         PlayerPrefs.SetString("battleMode", "normal");
         PlayerPrefs.SetInt("esperancaCrest", 1);
-        Pet.vidaAtual = 10;
-        Random.InitState(1);
-        Pet.tomouDano(50);
-        Assert.InRange(Pet.vidaAtual, 1, 2);
+        for (int golpe = 0; golpe < 20; golpe++)
+        {
+            Pet.vidaAtual = 10;
+            Pet.tomouDano(10);
+            Assert.Equal(1, Pet.vidaAtual);
+        }
 
         Pet.speed = 300;
         Assert.True(Pet.evadeChance());
@@ -217,6 +219,7 @@ public class BattleTests : TesteDoMundo
         Assert.Equal(0, PlayerPrefs.GetInt("playingMission"));
         Assert.True(pet.GetComponent<PlayerStats>().menuPrincipal.activeSelf);
         Assert.NotNull(Engine.Find("deletedAnim(Clone)"));
+        AssertRelogioENomeDoSetor();
         Engine.Run(3);
         Assert.True(MainPetControler.script.eggs.activeSelf);
         Assert.Empty(Engine.exceptions);
@@ -237,6 +240,33 @@ public class BattleTests : TesteDoMundo
         Assert.True(Acha("Field").activeSelf);
         Assert.True(inimigo.gameObject.activeSelf);
         Assert.False(inimigo.estaLutando);
+        AssertRelogioENomeDoSetor();
+        Assert.Empty(Engine.exceptions);
+    }
+
+    /// <summary>The clock and the sector name a battle hides show again once it ends.</summary>
+    static void AssertRelogioENomeDoSetor()
+    {
+        Assert.True(TimeControler.script.transform.GetChild(0).gameObject.activeSelf);
+        Assert.True(SectorManager.script.nameSectorCanvas.activeSelf);
+    }
+
+    [Fact]
+    public void UmTiroReusadoNoMesmoLugarAcertaDeNovo()
+    {
+        MonsterStats inimigo = Luta("dragonEnemy");
+        Batalha.atira();
+        GameObject tiro = Batalha.poolList.Find(t => t.activeSelf);
+        var voo = tiro.GetComponent<ProjetilDirecao>();
+        for (int vez = 0; vez < 2; vez++)
+        {
+            tiro.SetActive(true);
+            tiro.transform.position = inimigo.transform.position - voo.velocidade * voo.direcao;
+            int vida = inimigo.vida;
+            Engine.Step();
+            Assert.False(tiro.activeSelf);
+            Assert.True(inimigo.vida < vida);
+        }
         Assert.Empty(Engine.exceptions);
     }
 

@@ -186,8 +186,14 @@ public class RewardsTests : TesteDoMundo
         Pet.saveStats();
         Pet.vidaAtual = 200;
         Pet.saveStats();
+        VaiAoCampo();
+        GameObject ovo = Acha("Field").transform.Find("egg").gameObject;
+        Pet.transform.position = ovo.transform.position;
+        Engine.Step();
+        Assert.False(ovo.activeSelf);
         GameObject tamer = Acha("tamerStats");
         tamer.SetActive(true);
+        Assert.Equal("1", tamer.GetComponent<TamerStatsControler>().eggsText.text);
         Assert.Equal("4", tamer.GetComponent<TamerStatsControler>().battlesText.text);
         Assert.Equal("2", tamer.GetComponent<TamerStatsControler>().evolutionText.text);
 

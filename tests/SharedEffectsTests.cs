@@ -97,6 +97,18 @@ public class SharedEffectsTests : TesteDoMundo
         anim.voltaAndar();
         Engine.Run(0.15f);
         Assert.Same(anim.sprites[0], render.sprite);
+        Engine.Run(0.2f);
+        Assert.Same(anim.sprites[2], render.sprite);
+        anim.ficaParado();
+        Engine.Run(0.3f);
+        Assert.Same(anim.sprites[0], render.sprite);
+
+        anim.voltaAndar();
+        Engine.Run(0.05f);
+        anim.ficaParado();
+        anim.voltaAndar();
+        Engine.Run(0.22f);
+        Assert.Same(anim.sprites[1], render.sprite);
         Assert.Empty(Engine.exceptions);
     }
 
