@@ -15,7 +15,7 @@ public class BattleTests : TesteDoMundo
         if (idaEVolta)
         {
             VaiAoCampo();
-            VoltaACidade();
+            Viaja("Field");
         }
         VaiAoCampo();
         GameObject inimigo = Acha(nome);

@@ -143,7 +143,7 @@ public class NavigationTests : TesteDoMundo
             Assert.False(Acha("City").activeSelf);
             Assert.Equal(Acha("Field").GetComponent<SectorScript>().posInicialSector.transform.position, Pet.transform.position);
             Assert.Equal(0, PlayerPrefs.GetInt("sectorSaved"));
-            VoltaACidade();
+            Viaja("Field");
             Assert.True(Acha("City").activeSelf);
         }
         Assert.Empty(Engine.exceptions);

@@ -76,23 +76,19 @@ public abstract class TesteDoMundo : TesteDoJogo
     /// <summary>The pet steps on the city's teleporter and warps to the field.</summary>
     protected static void VaiAoCampo()
     {
+        Viaja("City");
+    }
+
+    /// <summary>The pet steps on the teleporter of the sector named and warps: the field's leads back
+    /// to the city, which reloads the world.</summary>
+    protected static void Viaja(string de)
+    {
         Engine.Run(1.5f);
-        var teleporter = Acha("City").transform.Find("teleporter").GetComponent<Teleporter>();
+        var teleporter = Acha(de).transform.Find("teleporter").GetComponent<Teleporter>();
         Pet.transform.position = teleporter.transform.position;
         Engine.Step();
         teleporter.warpYes();
         Engine.Run(2.4f);
-    }
-
-    /// <summary>The pet steps on the field's teleporter and warps back to the city, which reloads the world.</summary>
-    protected static void VoltaACidade()
-    {
-        Engine.Run(1.5f);
-        var volta = Acha("Field").transform.Find("teleporter").GetComponent<Teleporter>();
-        Pet.transform.position = volta.transform.position;
-        Engine.Step();
-        volta.warpYes();
-        Engine.Run(2.5f);
     }
 
     /// <summary>An object under the persistent root, by name.</summary>
