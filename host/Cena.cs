@@ -70,7 +70,7 @@ public static class Cena
     public static void Preenche(GameObject raiz, GameObject tela = null)
     {
         GameObject vazios = Objeto("placeholders", raiz, false);
-        var naTela = tela != null ? Descendentes(tela.transform).ToList() : new System.Collections.Generic.List<Transform>();
+        var naTela = new System.Collections.Generic.HashSet<Transform>(tela != null ? Descendentes(tela.transform) : Enumerable.Empty<Transform>());
         foreach (Transform t in Descendentes(raiz.transform).ToList())
             foreach (var script in t.GetComponents<MonoBehaviour>())
             {

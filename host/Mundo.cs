@@ -199,8 +199,7 @@ public static class Mundo
         controle.autoPilotButton.AddComponent<AutoPilot>();
         controle.buttonPressedSound = Com<AudioSource>("buttonSound", managers).gameObject;
         // The auto-pilot warps from the City, which its warp switches off; it is reached by its button, not walked on.
-        controle.autoPilotTeleporter = Teleportador(cidade.gameObject, "autoPilotTeleporter", campo, 0, telaWarp, telaAtivar).gameObject;
-        Object.Destroy(controle.autoPilotTeleporter.GetComponent<BoxCollider2D>());
+        controle.autoPilotTeleporter = Teleportador(cidade.gameObject, "autoPilotTeleporter", campo, 0, telaWarp, telaAtivar, false).gameObject;
 
         // The egg screen: a base entry per egg line, opened over the first pet on a new save.
         controle.eggs = Objeto("eggs", hud, false);
@@ -439,7 +438,8 @@ public static class Mundo
         return Teleportador(de.gameObject, "teleporter", para, x, telaWarp, telaAtivar);
     }
 
-    static Teleporter Teleportador(GameObject de, string nome, SectorScript para, float x, GameObject telaWarp, GameObject telaAtivar)
+    /// <summary>A teleporter in de that warps to para; one the pet can step on has a trigger box.</summary>
+    static Teleporter Teleportador(GameObject de, string nome, SectorScript para, float x, GameObject telaWarp, GameObject telaAtivar, bool pisavel = true)
     {
         var teleporter = Com<Teleporter>(nome, de).gameObject.Em(x, 2).GetComponent<Teleporter>();
         teleporter.sectorToTeleport = para.gameObject;
@@ -447,7 +447,7 @@ public static class Mundo
         teleporter.activateDecideScreen = telaAtivar;
         teleporter.teleporterGlobe = Objeto("globe", teleporter.gameObject, false);
         teleporter.priceToActivate = 100;
-        Caixa(teleporter.gameObject, 1, 1, true);
+        if (pisavel) Caixa(teleporter.gameObject, 1, 1, true);
         return teleporter;
     }
 
