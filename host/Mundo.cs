@@ -17,18 +17,17 @@ public static class Mundo
         Raiz();
     }
 
-    /// <summary>The main camera, which follows what it is given to follow, with the effect, the
-    /// move-to marker and the battle camera under it.</summary>
+    /// <summary>The main camera, which follows what it is given to follow, with the effect and the
+    /// move-to marker under it.</summary>
     public static Camera CameraQueSegue(Vector3 onde, GameObject pai = null)
     {
-        var camera = Com<Camera>("Main Camera", pai, pai == null);
+        var camera = Com<Camera>("Main Camera", pai);
         camera.tag = "MainCamera";
         camera.transform.position = onde;
         var seguir = camera.gameObject.AddComponent<CameraMoviment>();
         seguir.smoothX = seguir.smoothY = 0.1f;
         Objeto("cameraFx", camera.gameObject);
         Objeto("moveToMarker", camera.gameObject);
-        Com<Camera>("Battle Camera", camera.gameObject, false).gameObject.AddComponent<FollowMainPet>();
         return camera;
     }
 
@@ -38,8 +37,11 @@ public static class Mundo
     {
         GameObject main = Objeto("MainScript", null);
         var mainScript = main.AddComponent<MainScript>();
-        if (camera == null) camera = CameraQueSegue(new Vector3(100, -2, -10), main);
-        var cameraBatalha = camera.transform.Find("Battle Camera").GetComponent<Camera>();
+        // The battle camera stands beside the main camera, which a battle switches off.
+        GameObject cameras = Objeto("Cameras", main, false);
+        if (camera == null) camera = CameraQueSegue(new Vector3(100, -2, -10), cameras);
+        var cameraBatalha = Com<Camera>("Battle Camera", cameras, false);
+        cameraBatalha.gameObject.AddComponent<FollowMainPet>();
 
         GameObject managers = Objeto("Managers", main, false);
         GameObject setores = Objeto("Sectors", main, false);

@@ -66,6 +66,7 @@ public class BattleTests : TesteDoMundo
         Assert.True(inimigo.GetComponent<MonsterStats>().estaLutando);
         Engine.Run(0.5f);
         Assert.True(BattleChipManager.script.timerBar.value > 0);
+        CameraDaBatalhaSobreOPet();
         Assert.Empty(Engine.exceptions);
     }
 
@@ -121,6 +122,7 @@ public class BattleTests : TesteDoMundo
     public void VencerPagaExpChipsEVoltaAoCampo()
     {
         MonsterStats inimigo = Luta("dragonEnemy", true);
+        CameraDaBatalhaSobreOPet();
         PlayerPrefs.SetInt("playingMission", 1);
         Pet.expMax = 10000;
         inimigo.vida = 1;
@@ -143,6 +145,15 @@ public class BattleTests : TesteDoMundo
         Assert.True(MonsterNumero().color.a > 0);
         Assert.True(((Vector2)Camera.main.transform.position - (Vector2)Pet.transform.position).magnitude < 0.1f);
         Assert.Empty(Engine.exceptions);
+    }
+
+    /// <summary>During a battle the battle camera shows the active pet, and the main camera is off.</summary>
+    static void CameraDaBatalhaSobreOPet()
+    {
+        Camera cameraBatalha = BattleChipManager.script.battleCamera;
+        Assert.True(cameraBatalha.gameObject.activeInHierarchy);
+        Assert.Null(Camera.main);
+        Assert.Equal(new Vector3(Pet.transform.position.x, Pet.transform.position.y, -10), cameraBatalha.transform.position);
     }
 
     static Text MonsterNumero()
