@@ -40,6 +40,7 @@ public static class Menus
         opcoes.botaoIngles = Com<Image>("english", opcoes.gameObject).gameObject;
         opcoes.gameObject.AddComponent<VolumeSet>().slider = opcoes.barraVolume;
         var som = Com<AudioSource>("sound", opcoes.gameObject);
+        som.volume = 0.5f;
         som.gameObject.AddComponent<AudioScript>();
         var texto = Texto("title", opcoes.gameObject, "Options");
         texto.gameObject.AddComponent<IdiomaScript>().portugues = "Opções";

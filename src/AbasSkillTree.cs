@@ -32,8 +32,8 @@ public class AbasSkillTree : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         GetComponent<Image>().color = new Color(0.2f,0.2f,0.2f);
 		atualAtivo = queVaiAtivar;
                 
-        // Assumes OnPointerDown stored the scale; a press on the already-open tab stores nothing,
-        // so an older or zero scale is reapplied.
+        // OnPointerDown stores the scale; a press on the already-open tab stores nothing, so the
+        // scale kept in Start or by the last press is reapplied.
         gameObject.transform.localScale = scalaAnterior;
 		
 	}
@@ -42,7 +42,7 @@ public class AbasSkillTree : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 	// Use this for initialization
 	void Start () 
 	{
-	
+		scalaAnterior = gameObject.transform.localScale;
 	}
 	
 	// Update is called once per frame
@@ -55,6 +55,10 @@ public class AbasSkillTree : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     {
         if(atualAtivo != queVaiAtivar)
         {   
+            foreach(GameObject i in todosObjetos)
+            {
+                i.SetActive(false);
+            }
             queVaiAtivar.SetActive(true);               
                 atualAtivo = queVaiAtivar;          
         }

@@ -6,21 +6,22 @@ using System.Collections;
 /// </summary>
 public class AudioScript : MonoBehaviour {
 
+    float volumeBase;
+
     public AudioScript()
     {
 
     }
 	void OnEnable () {
-        // The first scaling is replaced within one frame by volumeCheck, which sets the volume
-        // directly without the original multiplier.
-        gameObject.GetComponent<AudioSource>().volume = gameObject.GetComponent<AudioSource>().volume * PlayerPrefs.GetFloat("volume");
+        // The source's own volume, kept in Awake, is scaled here and by volumeCheck.
+        gameObject.GetComponent<AudioSource>().volume = volumeBase * PlayerPrefs.GetFloat("volume");
         StartCoroutine(volumeCheck());
 
 	
 	}
 	
 	void Awake () {
-			
+		volumeBase = gameObject.GetComponent<AudioSource>().volume;
 	
 	}
     
@@ -32,7 +33,7 @@ public class AudioScript : MonoBehaviour {
     {
         while(true)
         {
-            gameObject.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("volume");
+            gameObject.GetComponent<AudioSource>().volume = volumeBase * PlayerPrefs.GetFloat("volume");
             yield return new WaitForSeconds(1);
         }
     }

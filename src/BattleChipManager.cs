@@ -139,6 +139,8 @@ public class BattleChipManager : MonoBehaviour {
 	public void desligaBattleChips(){
 		
 		StopAllCoroutines ();
+		// returnAim is stopped with the rest, so the button it would have shown again is shown here.
+		stopAimButton.SetActive (true);
 		parentChips.SetActive (false);
 		parentChargeBar.SetActive (false);
 		buffs.SetActive (false);
@@ -202,15 +204,15 @@ public class BattleChipManager : MonoBehaviour {
 	
 	IEnumerator loadChipsRoutine(){
 		yield return new WaitForSeconds (1.2f);
-		// Previous cards are only deactivated, not destroyed, before new ones are dealt.
+		// Previous cards are destroyed before new ones are dealt.
 		if (loadedChip1 != null) {
-			loadedChip1.SetActive(false);
+			Destroy(loadedChip1);
 		}
 		if (loadedChip2 != null) {
-			loadedChip2.SetActive(false);
+			Destroy(loadedChip2);
 		}
 		if (loadedChip3 != null) {
-			loadedChip3.SetActive(false);
+			Destroy(loadedChip3);
 		}
 		slot1.SetActive (true);
 		slot2.SetActive (true);

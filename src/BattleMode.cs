@@ -11,6 +11,7 @@ public class BattleMode : MonoBehaviour {
 	public Slider chargeSlider;
 
 	public GameObject labelBattleMode;
+	int labelVez;
 
 	/// <summary>
 	/// If both children exist, "BattleMode" wins because it is assigned last.
@@ -38,11 +39,15 @@ public class BattleMode : MonoBehaviour {
 			StartCoroutine (sorteiaExtraAttack ());
 	}
 	IEnumerator ativaLabelBattleMode(){
+		 int vez = ++labelVez;
 		 labelBattleMode.SetActive (true);
 		 // Refreshes the damage and crit text so it reflects the mode just stored.
 		 BattleChipManager.script.updateBattleDisplay ();
 		 yield return new WaitForSeconds (2f);
-		labelBattleMode.SetActive (false);
+		// Only the latest choice hides the label, two seconds after it was made.
+		if (vez == labelVez) {
+			labelBattleMode.SetActive (false);
+		}
 	}
 
 	public void ativaNormalMode(){

@@ -264,6 +264,7 @@ public class BattleScript : MonoBehaviour {
             yield return new WaitForSeconds(0.2f);
             if (verificaSeInimigoMorreu())
             {
+                yield break;
             }
         }
         makeAction();

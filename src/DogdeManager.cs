@@ -82,10 +82,9 @@ public class DogdeManager : MonoBehaviour
         staminaSlider.gameObject.SetActive(true);
         //atualiza a barra de stamina
         staminaMax = PlayerStats.script.stamina;
-        // At this point the slider max still holds the previous value, so stamina is clamped to
-        // it; the two lines below then force both to the new maximum.
-        atualStamina = staminaMax;
+        // The slider max is set first, so the setter's clamp uses the new maximum.
         staminaSlider.maxValue = staminaMax;
+        atualStamina = staminaMax;
         staminaSlider.value = staminaMax;
 
         petSpriteObject = PlayerStats.script.gameObject.GetComponent<BattleScript>().petSprite;

@@ -5,9 +5,8 @@ public class EggsScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The key uses the instance ID, which Unity does not keep stable between sessions, so the
-        // saved flag may not match later.
-        if (PlayerPrefs.GetInt("eggs" + gameObject.GetInstanceID().ToString()) == 1)
+        // The key uses the object's name, which stays the same between sessions.
+        if (PlayerPrefs.GetInt("eggs" + gameObject.name) == 1)
         {
             gameObject.SetActive(false);
         }
@@ -23,7 +22,7 @@ public class EggsScript : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
-            PlayerPrefs.SetInt("eggs" + gameObject.GetInstanceID().ToString(), 1);
+            PlayerPrefs.SetInt("eggs" + gameObject.name, 1);
             PlayerPrefs.SetInt("eggs", PlayerPrefs.GetInt("eggs") + 1);
             gameObject.SetActive(false);
         }

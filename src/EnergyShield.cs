@@ -15,7 +15,9 @@ public class EnergyShield : MonoBehaviour
 	public void chamaEscudo()
 	{
 		Debug.Log ("chamou Escudo");
-		StartCoroutine (ativaEscudo ());
+		// Restarting by name keeps a second shield from being ended by the first one's timer.
+		StopCoroutine ("ativaEscudo");
+		StartCoroutine ("ativaEscudo");
 
 	}
 	IEnumerator ativaEscudo()
@@ -26,7 +28,6 @@ public class EnergyShield : MonoBehaviour
 
 		sprite.SetActive (true);
 		PlayerStats.script.invencivel = true;
-		// A second call starts another coroutine; the earlier one can end invincibility early.
 		yield return new WaitForSeconds (tempo);
 		sprite.SetActive (false);
 		PlayerStats.script.invencivel = false;

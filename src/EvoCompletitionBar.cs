@@ -60,13 +60,8 @@ public class EvoCompletitionBar : MonoBehaviour
         StopAllCoroutines();
         thisSlider.value = 0;
         percent = 0;
-        // Integer division with no guard: zero entries throws, and 3 entries give 33 each, so a
-        // full codex reaches 99 plus the starting share.
+        // Integer division with no guard: zero entries throws, and 3 entries give 33 each.
         partPerEvo = 100 / evoList.Count;
-
-        // The bar always starts at one share, so it can pass 100; updateSlider stops writing above
-        // that.
-        percent += partPerEvo;
 
         thisSlider.maxValue = 100;
     }
@@ -108,6 +103,11 @@ public class EvoCompletitionBar : MonoBehaviour
                     total += partPerEvo;
                 }
             }
+        }
+        // A full codex reads 100, whatever the integer division left over.
+        if (total == partPerEvo * evoList.Count)
+        {
+            total = 100;
         }
 
         

@@ -28,11 +28,11 @@ public class ExpCristal : MonoBehaviour
 		if(col.gameObject.tag == "player")
 		{
 			//adiciona exp no script do player
-			quantidadeExp += Random.Range (-1, 2);
-			PlayerStats.script.expAtual += quantidadeExp;
+			int exp = quantidadeExp + Random.Range (-1, 2);
+			PlayerStats.script.expAtual += exp;
 			SoundEffectsManager.script.criaSomPersistente (gameObject.transform.parent.gameObject.GetComponent<AudioSource>(), 1f);
 
-			PointsManagerPool.script.criaPontuacao (StageManager.script.player,quantidadeExp, true);
+			PointsManagerPool.script.criaPontuacao (StageManager.script.player,exp, true);
 			gameObject.transform.parent.gameObject.SetActive (false);
 		}
 	}

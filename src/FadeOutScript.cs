@@ -30,9 +30,8 @@ public class FadeOutScript : MonoBehaviour
 			StartCoroutine ("fadeOut");
 		}
 
-		// Runs after the fade choice, so with resetInEnable a fade-in starts from 1 and ends at
-		// once.
-		if(resetInEnable)
+		// A fade-out restarts from 1; a fade-in already starts from 0 above.
+		if(resetInEnable && !fadeIn)
 			render.color = new Color (render.color.r, render.color.g, render.color.b, 1f);
 
 	}

@@ -57,10 +57,9 @@ public class FeedButtonDrag : MonoBehaviour, IDragHandler, IPointerUpHandler, IP
             clone.transform.position = new Vector3(clone.transform.position.x, clone.transform.position.y, -180);
             clone.SetActive(true);
             clone = null;
-            // Cleared only on success, so a drag released with no stock stays counted for the next
-            // release.
-            fezDrag = false;
         }
+        // Cleared on every release, so a drag released with no stock does not count for a later tap.
+        fezDrag = false;
         dragMeatIcon.SetActive(false);
     }
 

@@ -30,9 +30,10 @@ public class GolemBossShot : MonoBehaviour
 	}
     private void OnDisable()
     {
-        // Cancelling the pending Invoke keeps a shot from firing while disabled; atirando stays
-        // true then, and shooting does not resume after re-enable.
+        // Cancelling the pending Invoke keeps a shot from firing while disabled; atirando is
+        // cleared so shooting resumes after re-enable.
         CancelInvoke();
+        atirando = false;
     }
 
     void OnTriggerStay2D(Collider2D col)

@@ -30,8 +30,9 @@ public class GolemEyeShot : MonoBehaviour
 	}
     private void OnDisable()
     {
-        // Clears pending shot and unlock calls; the flag may stay true after re-enable.
+        // Clears pending shot and unlock calls, and the flag they would have cleared.
         CancelInvoke();
+        atirando = false;
     }
 
     void OnTriggerStay2D(Collider2D col)

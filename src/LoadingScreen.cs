@@ -58,9 +58,9 @@ public class LoadingScreen : MonoBehaviour
 
             }
             Debug.Log("loading" + ao.progress);
-            canvas.SetActive(false);
             yield return null;
         }
+        canvas.SetActive(false);
 
 
 

@@ -18,14 +18,14 @@ public class MissionControler : MonoBehaviour {
 
     void OnEnable()
     {
-        // This runs once, guarded by the missionUpdate1 flag. Any mission that was running before
-        // the flag existed gets cancelled.
+        // This runs once, guarded by the missionUpdate1 flag, which the first load sets. Any
+        // mission that was running before the flag existed gets cancelled.
         if (PlayerPrefs.GetInt("playingMission") == 1 && PlayerPrefs.GetInt("missionUpdate1") == 0)
         {
             PlayerPrefs.SetInt("playingMission", 0);
-            PlayerPrefs.SetInt("missionUpdate1", 1);
             missionIcon.SetActive(false);
         }
+        PlayerPrefs.SetInt("missionUpdate1", 1);
         if (PlayerPrefs.GetInt("playingMission") == 1)
         {
             // Restores which child panel is the active mission. Without this, the index would stay

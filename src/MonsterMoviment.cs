@@ -151,7 +151,7 @@ public bool fixo;
         }
 
 
-        body.velocity.Set(0,0);
+        body.velocity = Vector2.zero;
 
         velocidadeAtual=velocidade;
 

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
-/// Enemy stats, damage intake, poison and death rewards. Base level and life are captured once in
-/// Awake so each re-enable restarts from them.
+/// Enemy stats, damage intake, poison and death rewards. Base level, life, defense and power are
+/// captured once in Awake so each re-enable restarts from them.
 /// </summary>
 public class MonsterStats : MonoBehaviour
 {
@@ -20,6 +20,7 @@ public stages stage;
 
 public int vida;
 [HideInInspector]public int vidaInicial;
+int defenseInicial, powerInicial;
 [HideInInspector]public GameObject danoFlutuanteAtual;
 [HideInInspector]public int ultimoDanoRecebido;
 
@@ -68,18 +69,22 @@ public bool estaLutando;
 
         levelInicial=level;
         vidaInicial=vida;
+        defenseInicial=defense;
+        powerInicial=power;
 
     }
 
     /// <summary>
     /// An enemy killed at least once before (anger above 0) comes back one level, one defense and
-    /// one power stronger, with 3 more exp; these gains accumulate across respawns.
+    /// one power stronger, with 3 more exp; only the exp gain accumulates across respawns.
     /// </summary>
     void OnEnable(){
         jaMorreu=false;
 
         level=levelInicial;
         vida=vidaInicial;
+        defense=defenseInicial;
+        power=powerInicial;
 
         if(anger>0){
             anger=0;
@@ -410,8 +415,8 @@ public bool estaLutando;
 
         atiraSkill();
 
-        // Only a target life strictly below 0 stops the loop; at exactly 0 it keeps firing.
-        if(alvoSkills.GetComponent<PlayerStats>().vidaAtual<0){
+        // A target at 0 life or below stops the loop.
+        if(alvoSkills.GetComponent<PlayerStats>().vidaAtual<=0){
             StopAllCoroutines();
             
         }else{

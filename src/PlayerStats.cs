@@ -1034,7 +1034,7 @@ public class PlayerStats : MonoBehaviour
             MissionControler.script.addMissionPart( MissionType.eatMush );
             
         }
-        if ( tipo == natures.dark )
+        if ( tipoComida == comidas.mush && tipo == natures.dark )
         {
             MissionControler.script.addMissionPart( MissionType.eatMush );
         }
@@ -1043,7 +1043,7 @@ public class PlayerStats : MonoBehaviour
             MissionControler.script.addMissionPart( MissionType.eatLeaf );
             
         }
-        if ( tipo == natures.florest )
+        if ( tipoComida == comidas.leaf && tipo == natures.florest )
         {
             MissionControler.script.addMissionPart( MissionType.eatLeaf );
         }

@@ -43,6 +43,7 @@ public class PointsManagerPool : MonoBehaviour {
 	/// child 0, so the prefab must keep that layout.
 	/// </summary>
 	public void criaPontuacao(GameObject monstro, int pontos) {
+		pool[index].gameObject.transform.localScale = pref.transform.localScale;
 		pool[index].gameObject.transform.position = new Vector3(monstro.gameObject.transform.position.x, monstro.gameObject.transform.position.y + 1.5f, monstro.gameObject.transform.position.z);
 		pool[index].transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<PointsEffectAnimation>().texto.color = Color.red;
 		pool[index].transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<PointsEffectAnimation>().texto.text = pontos.ToString();
@@ -59,6 +60,7 @@ public class PointsManagerPool : MonoBehaviour {
 	/// Experience gain in expColor, shown 1.0 unit up, for example "+ 25 exp".
 	/// </summary>
 	public void criaPontuacao(GameObject monstro, int pontos, bool pontosExp) {
+		pool[index].gameObject.transform.localScale = pref.transform.localScale;
 		pool[index].gameObject.transform.position = new Vector3(monstro.gameObject.transform.position.x, monstro.gameObject.transform.position.y + 1.0f, monstro.gameObject.transform.position.z);
 		pool[index].transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<PointsEffectAnimation>().texto.color = expColor;
 		pool[index].transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<PointsEffectAnimation>().texto.text = "+ " + pontos.ToString() + " exp";
@@ -70,8 +72,8 @@ public class PointsManagerPool : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Damage to the player at 0.7 scale with a minus prefix. The scale stays on the pooled object,
-	/// and only the first two overloads leave it unchanged.
+	/// Damage to the player at 0.7 scale with a minus prefix. The scale stays on the pooled object
+	/// until the first two overloads restore the prefab's.
 	/// </summary>
 	public void criaPontuacao(GameObject monstro, int pontos, bool pontosExp, bool danoPlayer) {
 		pool[index].gameObject.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);

@@ -55,8 +55,11 @@ public class PoolManager : MonoBehaviour {
 	{
 		petSkillPref = skillPref.gameObject;
 
-		// The old pet clones are not destroyed here, unlike in the enemy pool, so calling this
-		// again leaves them under skillsParent.
+		// Destroys the previous pet clones before rebuilding, as the enemy pool does.
+		foreach (var skill in skillsPool)
+		{
+			Destroy(skill.gameObject);
+		}
 		skillsPool.Clear();
 		int quantidadeDaVez = quantidadePool;
 		skillsPoolIndex = 0;

@@ -57,7 +57,7 @@ public class RubyDisplayManager : MonoBehaviour {
 		}
 		PlayerStats.script.saveStats();
 		rubyTx.text = quantidadeAtual.ToString();
-		StartCoroutine (ligaDisplay ());
+		mostraDisplay ();
 		yield return new WaitForSeconds(3.0f);
 	}
 

@@ -42,7 +42,8 @@ public class DetectorDeInimigo : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
-            if (col.gameObject != MainPetControler.script.petAtivo)
+            // Only the locked enemy leaving clears the lock.
+            if (col.gameObject != MainPetControler.script.petAtivo && col.gameObject == inimigoLocked)
             {
                 inimigoLocked = null;
                 alvoSprite.SetActive(false);

@@ -21,8 +21,8 @@ public class videoAdScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Checked every frame, and here dontNeedWatch does not exempt the button.
-        if (!Advertisement.IsReady() && !timeControlerPrefab)
+        // Checked every frame, with the same exemptions as OnEnable.
+        if (!Advertisement.IsReady() && !dontNeedWatch && !timeControlerPrefab)
         {
             gameObject.SetActive(false);
         }

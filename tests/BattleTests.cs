@@ -39,6 +39,19 @@ public class BattleTests : TesteDoMundo
         Assert.Same(inimigo, Detector.inimigoLocked);
         Assert.True(Detector.alvoSprite.activeSelf);
         Assert.True(Detector.iniciaBattle.activeSelf);
+        GameObject outro = Acha("aquaticEnemy");
+        Vector3 ondeOutro = outro.transform.position;
+        outro.transform.position = inimigo.transform.position;
+        Engine.Step();
+        Assert.Same(outro, Detector.inimigoLocked);
+        inimigo.transform.position += new Vector3(30, 0, 0);
+        Engine.Step();
+        Assert.Same(outro, Detector.inimigoLocked);
+        Assert.True(Detector.iniciaBattle.activeSelf);
+        inimigo.transform.position -= new Vector3(30, 0, 0);
+        outro.transform.position = ondeOutro;
+        Engine.Step();
+        Assert.Same(inimigo, Detector.inimigoLocked);
         Vector3 perto = Pet.transform.position;
         Pet.transform.position = perto + new Vector3(-20, 0, 0);
         Engine.Step();
@@ -125,9 +138,11 @@ public class BattleTests : TesteDoMundo
         CameraDaBatalhaSobreOPet();
         PlayerPrefs.SetInt("playingMission", 1);
         Pet.expMax = 10000;
+        Acha("stopAim").GetComponent<StopAim>().OnPointerDown(null);
         inimigo.vida = 1;
         Engine.Run(4.1f);
         Assert.False(inimigo.gameObject.activeSelf);
+        Assert.True(BattleChipManager.script.stopAimButton.activeSelf);
         Assert.Equal((5 + 100) * 3, Pet.expAtual);
         Assert.Equal(15, PlayerPrefs.GetInt("chips"));
         Assert.Equal(1, PlayerPrefs.GetInt("dragonKills"));
@@ -144,6 +159,17 @@ public class BattleTests : TesteDoMundo
         Assert.Equal("+ 315 exp", MonsterNumero().text);
         Assert.True(MonsterNumero().color.a > 0);
         Assert.True(((Vector2)Camera.main.transform.position - (Vector2)Pet.transform.position).magnitude < 0.1f);
+
+        TimeControler.script.diaAtual = 6;
+        inimigo.gameObject.SetActive(true);
+        Engine.Run(1.1f);
+        Assert.Equal(1 + 1, inimigo.defense);
+        Assert.Equal(2 + 1 + 1, inimigo.power);
+        inimigo.gameObject.SetActive(false);
+        inimigo.gameObject.SetActive(true);
+        Engine.Run(1.1f);
+        Assert.Equal(1, inimigo.defense);
+        Assert.Equal(2 + 1, inimigo.power);
         Assert.Empty(Engine.exceptions);
     }
 
@@ -399,6 +425,10 @@ public class BattleTests : TesteDoMundo
         botao.OnPointerUp(null);
         Assert.False(esquiva.dodging);
         Assert.True(Pet.GetComponent<BoxCollider2D>().enabled);
+        PlayerPrefs.SetInt("speedPoints", 20);
+        Pet.loadStats();
+        esquiva.loadStaminaBar();
+        Assert.Equal(130, esquiva.atualStamina);
         Assert.Empty(Engine.exceptions);
     }
 

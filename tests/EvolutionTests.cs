@@ -182,9 +182,11 @@ public class EvolutionTests : TesteDoMundo
         PlayerPrefs.SetInt("redChampionData", 1);
         HudCanvasManager.script.openEvoLine();
         var barra = Acha("evoCompletition").GetComponent<EvoCompletitionBar>();
+        Assert.Equal("0%", barra.percentagemText.text);
         Engine.Run(1);
-        Assert.InRange(barra.percent, 34, 99);
-        Engine.Run(2);
+        Assert.InRange(barra.percent, 1, 99);
+        Engine.Run(3.5f);
+        Assert.Equal(100, barra.percent);
         Assert.Equal("100%", barra.percentagemText.text);
         Assert.Equal(Color.yellow, barra.percentagemText.color);
         Assert.Equal(100, barra.thisSlider.value);

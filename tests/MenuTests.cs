@@ -79,7 +79,7 @@ public class MenuTests : TesteDoJogo
         opcoes.GetComponent<VolumeSet>().setVolume();
         Assert.Equal(0.7f, MainMusic.script.GetComponent<AudioSource>().volume);
         Engine.Run(1);
-        Assert.Equal(0.7f, Engine.Find("sound").GetComponent<AudioSource>().volume);
+        Assert.Equal(0.35f, Engine.Find("sound").GetComponent<AudioSource>().volume, 3);
 
         Assert.Equal("Options", Engine.Find("title").GetComponent<Text>().text);
         opcoes.setaPortugues();
@@ -148,10 +148,13 @@ public class MenuTests : TesteDoJogo
         Assert.Equal(1, dungeon.dificuldade);
         Assert.True(LoadingScreen.script.canvas.activeSelf);
         Assert.Equal(0, LoadingScreen.script.bar2.fillAmount);
-        Engine.Run(0.9f);
+        Engine.Run(1.1f);
         Assert.Equal("stageSelect", CenaAtiva);
-        Engine.Run(0.5f);
+        Assert.True(LoadingScreen.script.canvas.activeSelf);
+        Assert.True(LoadingScreen.script.bar2.fillAmount > 0);
+        Engine.Run(0.3f);
         Assert.Equal("granityCave", CenaAtiva);
+        Assert.False(LoadingScreen.script.canvas.activeSelf);
         Assert.Empty(Engine.exceptions);
     }
 }

@@ -184,7 +184,12 @@ public class PetCareTests : TesteDoMundo
     public void AComidaArrastadaAteOPetEhComida()
     {
         PlayerPrefs.SetInt("meat", 2);
+        PlayerPrefs.SetInt("playingMission", 1);
+        PlayerPrefs.SetInt("missionUpdate1", 1);
+        PlayerPrefs.SetInt("missionAtualIndex", 3);
+        PlayerPrefs.SetInt("missionGoal", 3);
         Inicia();
+        Pet.tipo = natures.dark;
         Assert.True(Acha("meatButton").activeSelf);
         Assert.False(Acha("chickenButton").activeSelf);
         var carne = Acha("meatButton").GetComponent<FeedButtonDrag>();
@@ -197,6 +202,7 @@ public class PetCareTests : TesteDoMundo
         Assert.Equal(575, Pet.felicidade);
         Assert.Equal(510, Pet.amor);
         Assert.Equal(1, Pet.quantidadeDieta);
+        Assert.Equal(3, PlayerPrefs.GetInt("missionGoal"));
         Assert.Null(Engine.Find("meatPref(Clone)"));
         Assert.Empty(Engine.exceptions);
     }

@@ -55,6 +55,11 @@ public class RewardsTests : TesteDoMundo
     {
         Inicia();
         MissionControler.script.createMission();
+        Engine.Quit();
+        Engine.Reset();
+        Inicia();
+        Assert.Equal(1, PlayerPrefs.GetInt("playingMission"));
+        Assert.True(MissionControler.script.missionIcon.activeSelf);
         var painel = MissionControler.script.missionsPai.transform.GetChild(PlayerPrefs.GetInt("missionAtualIndex")).GetComponent<MissionScript>();
         TimeControler.script.diaAtual = 1 + painel.daysToComplete;
         MissionControler.script.openMission();
@@ -173,6 +178,10 @@ public class RewardsTests : TesteDoMundo
         Advertisement.ready = false;
         Engine.Step();
         Assert.False(tempo.gameObject.activeSelf);
+        nivel.dontNeedWatch = true;
+        nivel.gameObject.SetActive(true);
+        Engine.Step();
+        Assert.True(nivel.gameObject.activeSelf);
         Assert.Empty(Engine.exceptions);
     }
 
@@ -191,6 +200,11 @@ public class RewardsTests : TesteDoMundo
         Pet.transform.position = ovo.transform.position;
         Engine.Step();
         Assert.False(ovo.activeSelf);
+        Engine.Quit();
+        Engine.Reset();
+        Inicia();
+        VaiAoCampo();
+        Assert.False(Acha("Field").transform.Find("egg").gameObject.activeSelf);
         GameObject tamer = Acha("tamerStats");
         tamer.SetActive(true);
         Assert.Equal("1", tamer.GetComponent<TamerStatsControler>().eggsText.text);

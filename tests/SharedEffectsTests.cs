@@ -156,6 +156,7 @@ public class SharedEffectsTests : TesteDoMundo
         Vector3 onde = Engine.Find("touchFx(Clone)").transform.position;
         Assert.Equal(101, onde.x, 3);
         Assert.Equal(-1, onde.y, 3);
+        Assert.Equal(0, onde.z, 3);
 
         var fonte = Novo<AudioSource>("source", true);
         fonte.clip = new AudioClip { name = "clip" };

@@ -276,6 +276,15 @@ public class SkillTests : TesteDoJogo
         Assert.True(fogo.queVaiAtivar.activeSelf);
         Assert.False(Engine.Find("swordTab").transform.Find("panel").gameObject.activeSelf);
         Assert.Equal(new Color(0.2f, 0.2f, 0.2f), fogo.GetComponent<Image>().color);
+        var espada = Engine.Find("swordTab").GetComponent<AbasSkillTree>();
+        espada.ativaEsseEDesligaTodos();
+        Assert.True(espada.queVaiAtivar.activeSelf);
+        Assert.False(fogo.queVaiAtivar.activeSelf);
+        espada.OnPointerDown(null);
+        espada.OnPointerUp(null);
+        Assert.Equal(1, espada.transform.localScale.x);
+        fogo.OnPointerDown(null);
+        fogo.OnPointerUp(null);
         var habilidade = fogo.queVaiAtivar.transform.Find("windSlashSkill").GetComponent<SkillButton>();
         Assert.True(habilidade.skillDesativada.activeSelf);
         Assert.False(habilidade.botao.enabled);
