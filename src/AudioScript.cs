@@ -8,10 +8,6 @@ public class AudioScript : MonoBehaviour {
 
     float volumeBase;
 
-    public AudioScript()
-    {
-
-    }
 	void OnEnable () {
         // The source's own volume, kept in Awake, is scaled here and by volumeCheck.
         gameObject.GetComponent<AudioSource>().volume = volumeBase * PlayerPrefs.GetFloat("volume");

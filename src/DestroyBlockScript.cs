@@ -4,9 +4,6 @@ using UnityEngine.UI;
 
 public class DestroyBlockScript : MonoBehaviour {
   
-    public DestroyBlockScript()
-    {
-    }
 
 	// Use this for initialization
 	void Start () {
