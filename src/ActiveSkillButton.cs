@@ -15,7 +15,7 @@ public class ActiveSkillButton : MonoBehaviour {
 	public void atira(){
 		// The clone spawns at the prefab's own position, so the prefab must already sit where the
 		// shot should start.
-		GameObject skillClone = Instantiate (skillPref, skillPref.transform.position, Quaternion.identity)as GameObject;
+		GameObject skillClone = Instantiate (skillPref, skillPref.transform.position, Quaternion.identity);
 		// A positive x scale on the pet flips the projectile: both its travel direction x and its
 		// sprite x scale are negated.
 		if (petSprite.transform.localScale.x > 0) {

@@ -71,10 +71,10 @@ public class ArrowSkill : MonoBehaviour
             // and sprite.
             if(StageManager.script.player.transform.localScale.x > 0)
             {
-                clone = (GameObject)Instantiate(normalArrow, normalArrow.gameObject.transform.position,normalArrow.transform.rotation);    
+                clone = Instantiate(normalArrow, normalArrow.gameObject.transform.position,normalArrow.transform.rotation);    
             }else
             {   
-                clone = (GameObject)Instantiate(normalArrow, normalArrow.gameObject.transform.position,normalArrow.transform.rotation);
+                clone = Instantiate(normalArrow, normalArrow.gameObject.transform.position,normalArrow.transform.rotation);
                 clone.GetComponent<ProjetilDirecao>().direcao = new Vector3(-1,0,0);
                 clone.transform.localScale = new Vector3(clone.transform.localScale.x * -1, clone.transform.localScale.y, clone.transform.localScale.z);
             }
@@ -123,11 +123,11 @@ public class ArrowSkill : MonoBehaviour
     {
         if (StageManager.script.player.transform.localScale.x > 0)
         {
-            clone = (GameObject)Instantiate(poisonArrow, poisonArrow.gameObject.transform.position, poisonArrow.transform.rotation);
+            clone = Instantiate(poisonArrow, poisonArrow.gameObject.transform.position, poisonArrow.transform.rotation);
         }
         else
         {
-            clone = (GameObject)Instantiate(poisonArrow, poisonArrow.gameObject.transform.position, poisonArrow.transform.rotation);
+            clone = Instantiate(poisonArrow, poisonArrow.gameObject.transform.position, poisonArrow.transform.rotation);
             clone.GetComponent<ProjetilDirecao>().direcao = new Vector3(-1, 0, 0);
             clone.transform.localScale = new Vector3(clone.transform.localScale.x * -1, clone.transform.localScale.y, clone.transform.localScale.z);
         }
@@ -151,11 +151,11 @@ public class ArrowSkill : MonoBehaviour
 
             if (StageManager.script.player.transform.localScale.x > 0)
             {
-                clone = (GameObject)Instantiate(fireArrow, fireArrow.gameObject.transform.position, fireArrow.transform.rotation);
+                clone = Instantiate(fireArrow, fireArrow.gameObject.transform.position, fireArrow.transform.rotation);
             }
             else
             {
-                clone = (GameObject)Instantiate(fireArrow, fireArrow.gameObject.transform.position, fireArrow.transform.rotation);
+                clone = Instantiate(fireArrow, fireArrow.gameObject.transform.position, fireArrow.transform.rotation);
                 clone.GetComponent<ProjetilDirecao>().direcao = new Vector3(-1, 0, 0);
                 clone.transform.localScale = new Vector3(clone.transform.localScale.x * -1, clone.transform.localScale.y, clone.transform.localScale.z);
             }

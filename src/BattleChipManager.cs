@@ -125,8 +125,8 @@ public class BattleChipManager : MonoBehaviour {
 		// Started by name so it can be stopped by name; desligaBattleChips stops it with all
 		// others.
 		StartCoroutine ("timer");
-		hpBarAliado.maxValue = (float)MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().vidaMax;
-		hpBarAliado.value = (float)MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().vidaAtual;
+		hpBarAliado.maxValue = MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().vidaMax;
+		hpBarAliado.value = MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().vidaAtual;
 		alvoAtual = MainPetControler.script.petAtivo.GetComponent<BattleScript> ().alvoAtual.gameObject;
 		script.blockIcon.SetActive(false);
 		// The main camera is cached before being disabled, because Camera.main cannot find it once
@@ -219,19 +219,19 @@ public class BattleChipManager : MonoBehaviour {
 		slot3.SetActive (true);
 		// Slot 1 always comes from the free pool, so at least one card never needs resources;
 		// slots 2 and 3 draw from the costed pool and may repeat.
-		GameObject clone = Instantiate (chipsFree [UnityEngine.Random.Range (0, chipsFree.Length)], slot1.gameObject.transform) as GameObject;
+		GameObject clone = Instantiate (chipsFree [UnityEngine.Random.Range (0, chipsFree.Length)], slot1.gameObject.transform);
 		clone.GetComponent<RectTransform> ().anchoredPosition = Vector3.zero;
 		clone.transform.localScale = new Vector3 (1, 1, 1);
 		clone.SetActive (true);
 		loadedChip1 = clone.gameObject;
 
-		clone = Instantiate (chips [UnityEngine.Random.Range (0, chips.Length)], slot2.gameObject.transform) as GameObject;
+		clone = Instantiate (chips [UnityEngine.Random.Range (0, chips.Length)], slot2.gameObject.transform);
 		clone.GetComponent<RectTransform> ().anchoredPosition = Vector3.zero;
 		clone.transform.localScale = new Vector3 (1, 1, 1);
 		clone.SetActive (true);
 		loadedChip2 = clone.gameObject;
 
-		clone = Instantiate (chips [UnityEngine.Random.Range (0, chips.Length)], slot3.gameObject.transform) as GameObject;
+		clone = Instantiate (chips [UnityEngine.Random.Range (0, chips.Length)], slot3.gameObject.transform);
 		clone.GetComponent<RectTransform> ().anchoredPosition = Vector3.zero;
 		clone.transform.localScale = new Vector3 (1, 1, 1);
 		clone.SetActive (true);

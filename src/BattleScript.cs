@@ -121,9 +121,9 @@ public class BattleScript : MonoBehaviour {
             Invoke("posiciona", 0.3f);
             camMain.gameObject.GetComponent<CameraMoviment>().enabled = false;
             MainMusic.script.comecaBattle();
-            GameObject clone = Instantiate(MainPetControler.script.angryFace, MainPetControler.script.petAtivo.transform.position, Quaternion.identity) as GameObject;
+            GameObject clone = Instantiate(MainPetControler.script.angryFace, MainPetControler.script.petAtivo.transform.position, Quaternion.identity);
             clone.SetActive(true);
-            clone = Instantiate(MainPetControler.script.angryFace, detectorInimigo.GetComponent<DetectorDeInimigo>().inimigoLocked.transform.position, Quaternion.identity) as GameObject;
+            clone = Instantiate(MainPetControler.script.angryFace, detectorInimigo.GetComponent<DetectorDeInimigo>().inimigoLocked.transform.position, Quaternion.identity);
             clone.SetActive(true);
             HUDCanvas.SetActive(false);
             // Evade, powerBonus, luckBonus and speedBonus all start from zero each battle, so

@@ -17,7 +17,7 @@ public class CleanCocoIcon : MonoBehaviour {
     {
         while (true)
         {
-            GameObject clone = Instantiate(detector, Camera.main.ScreenToWorldPoint(gameObject.transform.position), Quaternion.identity) as GameObject;
+            GameObject clone = Instantiate(detector, Camera.main.ScreenToWorldPoint(gameObject.transform.position), Quaternion.identity);
             clone.SetActive(true);
             yield return new WaitForSeconds(0.25f);
         }

@@ -27,7 +27,7 @@ public class PetHandEffectArea : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		while (quantidade > 0)
 		{
-			clone = (GameObject) Instantiate(felicidadePref.gameObject, Camera.main.ScreenToWorldPoint(gameObject.transform.position), Quaternion.identity);
+			clone = Instantiate(felicidadePref.gameObject, Camera.main.ScreenToWorldPoint(gameObject.transform.position), Quaternion.identity);
 			// Forces z to -180 so the spawned effect draws in front of the scene sprites.
 			clone.transform.position = new Vector3(clone.transform.position.x, clone.transform.position.y,-180f);
 			clone.SetActive(true);

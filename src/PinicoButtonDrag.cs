@@ -48,7 +48,7 @@ public class PinicoButtonDrag : MonoBehaviour, IPointerDownHandler,IDragHandler,
 		{
 			// The drop point is converted from screen to world space; z is then forced to -180 so
 			// the item draws in front.
-			clone = (GameObject) Instantiate(pinicoPref.gameObject, Camera.main.ScreenToWorldPoint(data.position), Quaternion.identity);
+			clone = Instantiate(pinicoPref.gameObject, Camera.main.ScreenToWorldPoint(data.position), Quaternion.identity);
 			clone.transform.position = new Vector3(clone.transform.position.x, clone.transform.position.y,-180f);
 			clone.SetActive(true);
 		clone = null;

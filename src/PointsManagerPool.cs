@@ -30,7 +30,7 @@ public class PointsManagerPool : MonoBehaviour {
 		for (i = 0; i < tamanhoPool; i++) {
 			// Every clone starts inactive under this object. Showing one only needs position, text
 			// and SetActive.
-			GameObject clone = (GameObject)Instantiate(pref, Vector3.zero, Quaternion.identity);
+			GameObject clone = Instantiate(pref, Vector3.zero, Quaternion.identity);
 			clone.transform.position = Vector3.zero;
 			clone.gameObject.SetActive(false);
 			clone.gameObject.transform.SetParent(gameObject.transform);

@@ -65,7 +65,7 @@ public class PoolManager : MonoBehaviour {
 		skillsPoolIndex = 0;
 		while (quantidadeDaVez > 0)
 		{
-			GameObject clone = (GameObject)Instantiate(skillPref.gameObject,skillsParent.transform);
+			GameObject clone = Instantiate(skillPref.gameObject,skillsParent.transform);
 			// Sets desativa on each clone so that, going by the name, the timed effect deactivates
 			// rather than destroys it and can be reused.
 			clone.GetComponent<EffectSkillPref>().pref.GetComponent<DestroiComTempo>().desativa = true;
@@ -94,7 +94,7 @@ public class PoolManager : MonoBehaviour {
 		enemySkillsPoolIndex = 0;
 		while (quantidadeDaVez > 0)
 		{
-			GameObject clone = (GameObject)Instantiate(skillPref.gameObject,skillsParent.transform);
+			GameObject clone = Instantiate(skillPref.gameObject,skillsParent.transform);
 			clone.GetComponent<EffectSkillPref>().pref.GetComponent<DestroiComTempo>().desativa = true;
 			clone.SetActive(false);
 			enemySkillsPool.Add(clone.gameObject);

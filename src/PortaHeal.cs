@@ -33,7 +33,7 @@ public class PortaHeal : MonoBehaviour {
 	public void heal() {
 		if (GoldDisplayManager.script.quantidadeAtual >= preco && podeComprar) {
 			podeComprar = false;
-			GameObject clone = (GameObject)Instantiate(efeitoHeal);
+			GameObject clone = Instantiate(efeitoHeal);
 			clone.transform.SetParent(efeitoHeal.transform.parent.transform);
 			clone.GetComponent<RectTransform>().anchoredPosition = efeitoHeal.GetComponent<RectTransform>().anchoredPosition;
 			clone.SetActive(true);

@@ -114,7 +114,7 @@ public class QuizBlockScript : MonoBehaviour {
 		if (certos == 9)
 		{
 			acertouFundo.SetActive(true);
-			GameObject anim = (GameObject)Instantiate(QuizBlockControler.script.quizDeletedAnim, Vector3.zero, Quaternion.identity);
+			GameObject anim = Instantiate(QuizBlockControler.script.quizDeletedAnim, Vector3.zero, Quaternion.identity);
 			anim.SetActive(true);
 			Invoke("desligaBlock", 3f);
 			return true;
@@ -150,7 +150,7 @@ public class QuizBlockScript : MonoBehaviour {
 		MainPetControler.script.createChipGainedLabel(prizeChips);
 		MainPetControler.script.petAtivo.GetComponent<BattleScript>().detectorInimigo.gameObject.GetComponent<DetectorDeInimigo>().iniciaQuizBlockButton.SetActive(false);
 		MainPetControler.script.petAtivo.GetComponent<BattleScript>().detectorInimigo.gameObject.GetComponent<DetectorDeInimigo>().alvoSprite.SetActive(false);
-		GameObject anim = (GameObject)Instantiate(deletedAnimPref, gameObject.transform.position, Quaternion.identity);
+		GameObject anim = Instantiate(deletedAnimPref, gameObject.transform.position, Quaternion.identity);
 		QuizBlockControler.script.closeQuizBlockGame();
 		anim.SetActive(true);
 		gameObject.SetActive(false);

@@ -33,7 +33,7 @@ public class ScenarioManager : MonoBehaviour {
 
 	public void criaScenario() {
 		while (indexScenario < 3) {
-			clone = (GameObject)Instantiate(gameObject.transform.GetChild(Random.Range(0, gameObject.transform.childCount)).gameObject, posScenarios[indexScenario], Quaternion.identity);
+			clone = Instantiate(gameObject.transform.GetChild(Random.Range(0, gameObject.transform.childCount)).gameObject, posScenarios[indexScenario], Quaternion.identity);
 			// In theVoid the index jumps past 3, so only one scenario is placed.
 			if (SceneManager.GetActiveScene().name == "theVoid") {
 				indexScenario += 20;

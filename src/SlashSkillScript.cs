@@ -38,7 +38,7 @@ public class SlashSkillScript : MonoBehaviour {
 		clone = transform.GetChild(0).gameObject;
 		// The clone is parented to this object. Bonuses are added onto the copy, so the template
 		// keeps its base.
-		clone = (GameObject)Instantiate(transform.GetChild(0).gameObject, gameObject.transform);
+		clone = Instantiate(transform.GetChild(0).gameObject, gameObject.transform);
 		clone.GetComponent<DamageSkillScript>().danoBaseSkill += swordMasteryBonus() + bonusEquips();
 		SoundEffectsManager.script.criaSomPersistente(clone.GetComponent<AudioSource>(), 3.0f);
 		clone.gameObject.SetActive(true);
@@ -77,7 +77,7 @@ public class SlashSkillScript : MonoBehaviour {
 				return false;
 			}
 			clone = transform.GetChild(1).gameObject;
-			clone = (GameObject)Instantiate(transform.GetChild(1).gameObject, gameObject.transform);
+			clone = Instantiate(transform.GetChild(1).gameObject, gameObject.transform);
 			clone.GetComponent<DamageSkillScript>().danoBaseSkill += swordMasteryBonus() + bonusEquips();
             if (PlayerPrefs.GetInt("backstabLevel") > 0) {
                 usaBackStab();
@@ -91,7 +91,7 @@ public class SlashSkillScript : MonoBehaviour {
 	}
 
 	public void usaBackStab() {
-		GameObject clone = (GameObject)Instantiate(backStabPref, gameObject.transform);
+		GameObject clone = Instantiate(backStabPref, gameObject.transform);
 		// Adds 25 per backstab level on top of the usual bonuses.
 		clone.GetComponent<DamageSkillScript>().danoBaseSkill += swordMasteryBonus() + bonusEquips() + PlayerPrefs.GetInt("backstabLevel") * 25;
 		clone.SetActive(true);
@@ -100,7 +100,7 @@ public class SlashSkillScript : MonoBehaviour {
 	public void usaWingStrike() {
 		usaWindSlash();
 		clone = transform.GetChild(3).gameObject;
-		clone = (GameObject)Instantiate(transform.GetChild(3).gameObject, gameObject.transform);
+		clone = Instantiate(transform.GetChild(3).gameObject, gameObject.transform);
 		clone.GetComponent<DamageSkillScript>().danoBaseSkill += swordMasteryBonus() + PlayerPrefs.GetInt("wingStrikeLevel") * 20 + bonusEquips();
 		SoundEffectsManager.script.criaSomPersistente(clone.GetComponent<AudioSource>(), 3.0f);
 		clone.gameObject.SetActive(true);
@@ -118,7 +118,7 @@ public class SlashSkillScript : MonoBehaviour {
 			GameObject clone = transform.GetChild(4).gameObject;
 			// Not parented, so it travels on its own. DestroiComTempo.desativa is turned off and
 			// the name gets a random suffix.
-			clone = (GameObject)Instantiate(clone, clone.gameObject.transform.position, clone.transform.rotation);
+			clone = Instantiate(clone, clone.gameObject.transform.position, clone.transform.rotation);
 			clone.GetComponent<DamageSkillScript>().danoBaseSkill += swordMasteryBonus() + PlayerPrefs.GetInt("windSlashLevel") * 15 + bonusEquips();
 			// Flips the projectile and sends it left when the player faces left.
 			if (StageManager.script.player.transform.localScale.x < 0) {
@@ -139,7 +139,7 @@ public class SlashSkillScript : MonoBehaviour {
 	/// </summary>
 	public void usaWindSlash(bool instant) {
 		GameObject clone = transform.GetChild(4).gameObject;
-		clone = (GameObject)Instantiate(clone, clone.gameObject.transform.position, clone.transform.rotation);
+		clone = Instantiate(clone, clone.gameObject.transform.position, clone.transform.rotation);
 		clone.GetComponent<DamageSkillScript>().danoBaseSkill += swordMasteryBonus() + PlayerPrefs.GetInt("windSlashLevel") * 15 + bonusEquips();
 		if (StageManager.script.player.transform.localScale.x < 0) {
 			if (clone.transform.localScale.x > 0) {
