@@ -55,9 +55,8 @@ public class StageManager : MonoBehaviour
     /// <summary>
     /// No pool exists for expCristal1; drops only use coins, 5 and 15 crystals.
     /// </summary>
-    public void criaExp(Vector3 pos1)
+    public void criaExp(Vector3 pos)
     {
-        Vector3 pos = pos1;
         // From difficulty 3 up every drop is a 15 crystal.
         if (DungeonManager.script.dificuldade >= 3)
         {

@@ -25,7 +25,7 @@ public class TouchEffect : MonoBehaviour, IPointerDownHandler
 	public void OnPointerDown (PointerEventData data)
 	{
         // The depth given is the camera's distance to the world plane, so the effect sits at z 0.
-        GameObject destroyObj = (GameObject)Instantiate(effect, Camera.main.ScreenToWorldPoint(new Vector3(data.position.x, data.position.y, -Camera.main.transform.position.z)),Quaternion.identity);
+        Instantiate(effect, Camera.main.ScreenToWorldPoint(new Vector3(data.position.x, data.position.y, -Camera.main.transform.position.z)),Quaternion.identity);
         
 	}
 	
