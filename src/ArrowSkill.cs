@@ -97,10 +97,10 @@ public class ArrowSkill : MonoBehaviour
 		// gives 28%.
 		int chances = (PlayerPrefs.GetInt("arrowCraftingLevel")*6) + (PlayerPrefs.GetInt("eagleEye") * 10);
 		// Produces 1..100, since the int Range upper bound is exclusive.
-		int process = Random.Range(0,100) + 1;
+		int sorteio = Random.Range(0,100) + 1;
 
 		 // Sorte caiu
-		if(process <= chances)
+		if(sorteio <= chances)
 		{
 			GameObject obj = Instantiate(StageManager.script.arrow5, pos, Quaternion.identity);
 			obj.SetActive(true);
@@ -181,10 +181,10 @@ public class ArrowSkill : MonoBehaviour
     public void doubleShot(GameObject cloneAtual)
     {
         int chances = (PlayerPrefs.GetInt("doubleShotLevel") * 10);
-		int process = Random.Range(0,100) + 1;
+		int sorteio = Random.Range(0,100) + 1;
 
 		// Sorte caiu
-		if(process <= chances)
+		if(sorteio <= chances)
 		{
 			// Copies the clone after the bonus was applied, so the extra arrow keeps the same
 			// damage.

@@ -82,42 +82,42 @@ public class BattleChipManager : MonoBehaviour {
 				criticalDisplay.text = "Critical Chance: 80%";
 			}
 		}
-		// Despite its name this total is shown as damage: stage base + (level - 1) + stored and
+		// This total is shown as damage: stage base + (level - 1) + stored and
 		// pet power, +20 with the crest and amor over 999, then scaled by mode. E.g. champion
 		// level 11, power 4: 10 + 10 + 4 = 24, shown as 36 in power mode.
-		int defense = 0;
+		int dano = 0;
 		defenseDisplay.text = "";
 		switch (MainPetControler.script.petAtivo.GetComponent<PlayerStats>().stageAtual) {
 		case stages.rookie:
-			defense += 5;
+			dano += 5;
 			break;
 		case stages.champion:
-			defense += 10;
+			dano += 10;
 			break;
 		case stages.ultimate:
-			defense += 25 ;
+			dano += 25 ;
 			break;
 		case stages.mega:
-			defense += 50;
+			dano += 50;
 			break;
 		}
-		defense += MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().level -1;
-		defense += PlayerPrefs.GetInt ("power") + MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().power;
+		dano += MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().level -1;
+		dano += PlayerPrefs.GetInt ("power") + MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().power;
 		if (PlayerPrefs.GetInt ("amorCrest") > 0) {
 			if (MainPetControler.script.petAtivo.GetComponent<PlayerStats> ().amor > 999) {
-				defense += 20;
+				dano += 20;
 			}
 		}
 		if (PlayerPrefs.GetString ("battleMode") == "defense") {
-			defense = Mathf.RoundToInt(defense * 0.7f);
+			dano = Mathf.RoundToInt(dano * 0.7f);
 		}
 		if (PlayerPrefs.GetString ("battleMode") == "power") {
-			defense = Mathf.RoundToInt(defense * 1.5f);
+			dano = Mathf.RoundToInt(dano * 1.5f);
 		}
 		if (PlayerPrefs.GetString ("battleMode") == "heal") {
-			defense = Mathf.RoundToInt(defense * 0.5f);
+			dano = Mathf.RoundToInt(dano * 0.5f);
 		}
-		damageDisplay.text = "Damage: " + defense.ToString();
+		damageDisplay.text = "Damage: " + dano.ToString();
 	}
 
 	public void startBattleChips(){

@@ -491,8 +491,8 @@ public class PlayerStats : MonoBehaviour
     }
     public void newOrders()
     {
-        GameObject errostaFx =  Instantiate( newOrderFx, newOrderFx.transform.position, Quaternion.identity );
-        errostaFx.SetActive( true );
+        GameObject clone =  Instantiate( newOrderFx, newOrderFx.transform.position, Quaternion.identity );
+        clone.SetActive( true );
        
     }
     public void morreu()

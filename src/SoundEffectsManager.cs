@@ -21,25 +21,25 @@ public class SoundEffectsManager : MonoBehaviour
 
     /// <summary>
     /// Spawns a copy of soundEffectPref so the clip keeps playing after the source object goes
-    /// away; DestroiComTempo removes it after tempo1 seconds.
+    /// away; DestroiComTempo removes it after tempo seconds.
     /// </summary>
-    public void criaSomPersistente(AudioSource som, float tempo1)
+    public void criaSomPersistente(AudioSource som, float tempo)
     {
-        GameObject mesa = Instantiate(soundEffectPref);
-        mesa.GetComponent<AudioSource>().clip = som.clip;
-        mesa.GetComponent<DestroiComTempo>().tempo = tempo1;
-        mesa.SetActive(true);
+        GameObject clone = Instantiate(soundEffectPref);
+        clone.GetComponent<AudioSource>().clip = som.clip;
+        clone.GetComponent<DestroiComTempo>().tempo = tempo;
+        clone.SetActive(true);
     }
 
-    public void criaSomPersistente(AudioSource som, float tempo1, float variacaoPitch)
+    public void criaSomPersistente(AudioSource som, float tempo, float variacaoPitch)
     {
-        GameObject mesa = Instantiate(soundEffectPref);
-        mesa.GetComponent<AudioSource>().clip = som.clip;
-        mesa.GetComponent<DestroiComTempo>().tempo = tempo1;
+        GameObject clone = Instantiate(soundEffectPref);
+        clone.GetComponent<AudioSource>().clip = som.clip;
+        clone.GetComponent<DestroiComTempo>().tempo = tempo;
         // Pitch is drawn between the prefab's own pitch and that plus variacaoPitch, e.g. 1 and
         // 0.2 gives 1.0 to 1.2.
-        mesa.GetComponent<AudioSource>().pitch = Random.Range(mesa.GetComponent<AudioSource>().pitch, mesa.GetComponent<AudioSource>().pitch + variacaoPitch);
-        mesa.SetActive(true);
+        clone.GetComponent<AudioSource>().pitch = Random.Range(clone.GetComponent<AudioSource>().pitch, clone.GetComponent<AudioSource>().pitch + variacaoPitch);
+        clone.SetActive(true);
     }
 
     public void playLevelUpSound()
