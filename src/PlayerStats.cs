@@ -1032,20 +1032,18 @@ public class PlayerStats : MonoBehaviour
         if ( tipoComida == comidas.mush )
         {
             MissionControler.script.addMissionPart( MissionType.eatMush );
-            
-        }
-        if ( tipoComida == comidas.mush && tipo == natures.dark )
-        {
-            MissionControler.script.addMissionPart( MissionType.eatMush );
+            if ( tipo == natures.dark )
+            {
+                MissionControler.script.addMissionPart( MissionType.eatMush );
+            }
         }
         if ( tipoComida == comidas.leaf )
         {
             MissionControler.script.addMissionPart( MissionType.eatLeaf );
-            
-        }
-        if ( tipoComida == comidas.leaf && tipo == natures.florest )
-        {
-            MissionControler.script.addMissionPart( MissionType.eatLeaf );
+            if ( tipo == natures.florest )
+            {
+                MissionControler.script.addMissionPart( MissionType.eatLeaf );
+            }
         }
     }
     IEnumerator comeuAnim()
