@@ -98,11 +98,7 @@ namespace UnityEngine
                     Collider2D a = colliders[i], b = colliders[j];
                     if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.Overlaps(b)) now.Add((a, b));
                 }
-            foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
-            {
-                contacts.Remove(pair);
-                Notify(pair, "OnTriggerExit2D");
-            }
+            Ends(p => !now.Contains(p));
             // A pair whose object a message of this step switched off has ended already.
             foreach (var pair in now.Where(p => p.Item1.Live && p.Item2.Live))
                 Notify(pair, contacts.Add(pair) ? "OnTriggerEnter2D" : "OnTriggerStay2D");
@@ -111,7 +107,13 @@ namespace UnityEngine
         /// <summary>Switching an object off ends its contacts at once, with their exit messages.</summary>
         internal static void EndContacts(GameObject go)
         {
-            foreach (var pair in contacts.Where(p => p.Item1.gameObject == go || p.Item2.gameObject == go).ToList())
+            Ends(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
+        }
+
+        /// <summary>Ends the contacts that match, each with its exit message.</summary>
+        static void Ends(Func<(Collider2D, Collider2D), bool> ended)
+        {
+            foreach (var pair in contacts.Where(ended).ToList())
             {
                 contacts.Remove(pair);
                 Notify(pair, "OnTriggerExit2D");
